@@ -1,0 +1,103 @@
+using System;
+using System.Data.OleDb;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// 测试辅助：客户端数据库、注册表路径、临时目录、启动程序
+    /// </summary>
+    static class TestDb
+    {
+        /// <summary>仓库根目录（含 database/cpms.sql）</summary>
+        public static string Root
+        {
+            get
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(dir, "database", "cpms.sql"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+                return dir;
+            }
+        }
+
+        public static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cpms-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static string ConnectionString(string path)
+        {
+            return "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path + ";Jet OleDb:DataBase Password=''";
+        }
+
+        /// <summary>按 database/cpms.sql 新建客户端数据库</summary>
+        public static string Create(string path)
+        {
+            File.WriteAllBytes(path, new byte[0]);
+            string script = File.ReadAllText(Path.Combine(Root, "database", "cpms.sql"));
+            foreach (string statement in script.Split(';'))
+            {
+                string sql = string.Join("\n", Array.FindAll(statement.Split('\n'), l => !l.TrimStart().StartsWith("--")));
+                if (sql.Trim() != "") Execute(path, sql);
+            }
+            return path;
+        }
+
+        public static object Execute(string path, string sql, params object[] values)
+        {
+            using (OleDbConnection conn = new OleDbConnection(ConnectionString(path)))
+            {
+                conn.Open();
+                OleDbCommand cmd = new OleDbCommand(sql, conn);
+                foreach (object v in values) cmd.Parameters.Add(new OleDbParameter("?", v));
+                return sql.TrimStart().StartsWith("SELECT", StringComparison.OrdinalIgnoreCase) ? cmd.ExecuteScalar() : cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>设置（或删除）注册表中客户端数据库的路径 Data</summary>
+        public static void SetDataPath(string path)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\brasatix\CPC客户端"))
+            {
+                if (path == null) key.DeleteValue("Data", false);
+                else key.SetValue("Data", path);
+            }
+        }
+
+        /// <summary>用 Mono 启动程序，返回标准输出</summary>
+        public static string Run(string exe, string args, string workDir)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = workDir
+            };
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                Assert.True(p.WaitForExit(120000), "程序未结束");
+                return output;
+            }
+        }
+
+        /// <summary>把程序及其依赖复制到新目录（.ok/.err 写在程序旁边）</summary>
+        public static string CopyProgram(string exeName)
+        {
+            string dir = TempDir();
+            string from = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string f in Directory.GetFiles(from))
+                if (f.EndsWith(".dll") || Path.GetFileName(f).StartsWith(Path.GetFileNameWithoutExtension(exeName) + "."))
+                    File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+            return Path.Combine(dir, exeName);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+#!/bin/bash
+# 运行全部测试（先 dotnet build Enterprise.sln）：Mono + xunit.console，Xvfb 下，最后一行 "N passed, N failed"
+cd "$(dirname "$0")"
+runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+out=$(mktemp)
+MONO_IOMAP=all xvfb-run -a mono "$runner" bin/Debug/Tests.dll -noshadow -parallel none "$@" 2>&1 | tee "$out"
+line=$(grep -E "Total: [0-9]+" "$out" | tail -1)
+total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+skipped=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
+rm -f "$out"
+if [ -z "$line" ]; then echo "0 passed, 1 failed"; exit 1; fi
+echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+[ "$failed" = 0 ] && [ "$errors" = 0 ]
