@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Ionic.Utils;
-using Ionic.Utils.Zip;
+using Ionic;
+using Ionic.Zip;
 using System.IO;
 
 namespace Utility
