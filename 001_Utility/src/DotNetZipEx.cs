@@ -196,6 +196,8 @@ namespace Utility
         /// </summary>
         private string GetRelativePath(string strPath1, string strPath2)
         {
+            // '/' 也是路径分隔符（Mono 下的路径）
+            strPath1 = strPath1.Replace('/', '\\'); strPath2 = strPath2.Replace('/', '\\');
             string str1 = strPath1;
             string str2 = strPath2;
             if (!str1.EndsWith("\\")) str1 += "\\";

@@ -148,7 +148,7 @@ namespace Utility
 
             // Starts the external program with three quoted arguments: the current CommonName,
             // IssuerDn and the file path.
-            string fileName = "\"" + sign_exe_path + "\"";
+            string fileName = sign_exe_path;
             string args = "\"" + EscapeArg(cur_cert.CommonName) + "\" " +
                           "\"" + EscapeArg(IssuerDn) + "\" " + "\"" + EscapeArg(path) + "\"";
 

@@ -9,6 +9,8 @@ namespace Utility
     /// </summary>
     public class clsBackUp
     {
+        // 还原时的临时目录：Windows 上是 C:\CPCTEMP，其他系统在临时目录下
+        private static readonly string CpcTemp = Path.DirectorySeparatorChar == '\\' ? "C:\\CPCTEMP" : Path.Combine(Path.GetTempPath(), "CPCTEMP");
         /// <summary>
         /// Returns an empty string on success. On failure it returns a message, or the exception
         /// text, which is also logged.
@@ -75,24 +77,24 @@ namespace Utility
                 {
                     // Every entry must resolve inside both the scratch folder and DescPath, or the
                     // file is rejected before anything is extracted.
-                    if (!EntriesStayInside(SourcPath, "C:\\CPCTEMP") || !EntriesStayInside(SourcPath, DescPath))
+                    if (!EntriesStayInside(SourcPath, CpcTemp) || !EntriesStayInside(SourcPath, DescPath))
                     {
                         return "选择的文件不是CPC备份文件！";
                     }
                     // The scratch folder is emptied first so that leftovers from an earlier run
                     // cannot change the folder count checked below.
-                    if (Directory.Exists("C:\\CPCTEMP") == false)
+                    if (Directory.Exists(CpcTemp) == false)
                     {
-                        Directory.CreateDirectory("C:\\CPCTEMP");
+                        Directory.CreateDirectory(CpcTemp);
                     }
                     else
                     {
-                        Directory.Delete("C:\\CPCTEMP", true);
-                        Directory.CreateDirectory("C:\\CPCTEMP");
+                        Directory.Delete(CpcTemp, true);
+                        Directory.CreateDirectory(CpcTemp);
 
                     }
-                    flag = zip.UnZip(SourcPath, "C:\\CPCTEMP\\");
-                    DirectoryInfo tempDirectory = new DirectoryInfo("C:\\CPCTEMP");
+                    flag = zip.UnZip(SourcPath, CpcTemp + Path.DirectorySeparatorChar);
+                    DirectoryInfo tempDirectory = new DirectoryInfo(CpcTemp);
                     // A valid backup must unpack to exactly two top-level folders, each named in
                     // fileDirList.
                     if (tempDirectory.GetDirectories().Length != 2)
@@ -118,7 +120,7 @@ namespace Utility
                     flag = zip.UnZip(SourcPath, DescPath);
                     // The scratch folder is only removed on this path; the early returns above
                     // leave it behind.
-                    Directory.Delete("C:\\CPCTEMP", true);
+                    Directory.Delete(CpcTemp, true);
 
                 }
                 if (flag == true)
