@@ -14,12 +14,15 @@ namespace Tests
     /// </summary>
     static class TestDb
     {
+        /// <summary>测试程序集所在目录</summary>
+        public static string Bin { get { return Path.GetDirectoryName(typeof(TestDb).Assembly.Location); } }
+
         /// <summary>仓库根目录（含 database/cpms.sql）</summary>
         public static string Root
         {
             get
             {
-                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                string dir = Bin;
                 while (!File.Exists(Path.Combine(dir, "database", "cpms.sql"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
                 return dir;
             }
@@ -93,7 +96,7 @@ namespace Tests
         public static string CopyProgram(string exeName)
         {
             string dir = TempDir();
-            string from = AppDomain.CurrentDomain.BaseDirectory;
+            string from = Bin;
             foreach (string f in Directory.GetFiles(from))
                 if (f.EndsWith(".dll") || Path.GetFileName(f).StartsWith(Path.GetFileNameWithoutExtension(exeName) + "."))
                     File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));

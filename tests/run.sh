@@ -3,7 +3,7 @@
 cd "$(dirname "$0")"
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=$(mktemp)
-MONO_IOMAP=all xvfb-run -a mono "$runner" bin/Debug/Tests.dll -noshadow -parallel none "$@" 2>&1 | tee "$out"
+MONO_IOMAP=all xvfb-run -a mono "$runner" bin/Debug/Tests.dll -noshadow -noappdomain -parallel none "$@" 2>&1 | tee "$out"
 line=$(grep -E "Total: [0-9]+" "$out" | tail -1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
 failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
