@@ -12,8 +12,15 @@ namespace Tests
     /// <summary>
     /// 001 Utility 的控件与窗体（Xvfb 下，通过控件的公开成员和工具栏项的点击）
     /// </summary>
-    public class ControlsTests
+    public class ControlsTests : IDisposable
     {
+        private readonly List<Form> forms = new List<Form>();
+
+        public void Dispose()
+        {
+            foreach (Form f in forms) f.Dispose();
+        }
+
         private static IEnumerable<ToolStrip> Strips(Control root)
         {
             foreach (Control c in root.Controls)
@@ -29,9 +36,10 @@ namespace Tests
             return Strips(root).SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Text == text);
         }
 
-        private static T Shown<T>(T control) where T : Control
+        private T Shown<T>(T control) where T : Control
         {
             Form form = new Form();
+            forms.Add(form);
             form.Controls.Add(control);
             form.Show();
             Application.DoEvents();
@@ -124,6 +132,7 @@ namespace Tests
         {
             TextBox text = new TextBox();
             Utility.Forms.frmSymbols form = new Utility.Forms.frmSymbols(text);
+            forms.Add(form);
             form.Show();
             Application.DoEvents();
             AxMSFlexGridLib.AxMSFlexGrid grid = form.Controls.OfType<AxMSFlexGridLib.AxMSFlexGrid>().Single();
