@@ -72,7 +72,7 @@ namespace Tests
             new DataUpdate().updateDataBase(db.Replace('/', '\\'));
 
             Assert.Equal(0, (int)TestDb.Execute(db, "SELECT COUNT(*) FROM DZSQ_KHD_MOBANPZ WHERE BIAOGEDM = '999999'"));
-            Assert.Equal(7, (int)TestDb.Execute(db, "SELECT COUNT(*) FROM DZSQ_KHD_MOBANPZ"));
+            Assert.Equal(9, (int)TestDb.Execute(db, "SELECT COUNT(*) FROM DZSQ_KHD_MOBANPZ"));
             Assert.Equal("发明专利请求书", TestDb.Execute(db, "SELECT BIAOGEMC FROM DZSQ_KHD_MOBANPZ WHERE BIAOGEDM = '110101'"));
         }
 

@@ -9,7 +9,6 @@ using System.IO;
 using System.Collections;
 using System.Windows.Forms;
 using DAL;
-using ImageHandle;
 using System.Text.RegularExpressions;
 namespace BLL
 {
