@@ -124,6 +124,7 @@ namespace BLL
         {
             try
             {
+                xmlDoc.Save(path);
             }
             catch (Exception ex)
             {
