@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Linq;
 
 namespace DAL
 {
@@ -89,14 +90,7 @@ namespace DAL
         /// <summary>“?,?,?”：IN 子句中的参数位置</summary>
         public static string Marks(int count)
         {
-            return count == 0 ? "NULL" : string.Join(",", Repeat("?", count));
-        }
-
-        private static string[] Repeat(string s, int count)
-        {
-            string[] a = new string[count];
-            for (int i = 0; i < count; i++) a[i] = s;
-            return a;
+            return count == 0 ? "NULL" : string.Join(",", Enumerable.Repeat("?", count));
         }
 
         public static string Text(object v) { return v == DBNull.Value ? null : Convert.ToString(v); }

@@ -43,21 +43,26 @@ namespace DAL
             return new ShenQingListFiles { AJ = Map(r), SQXX = x };
         }
 
+        /// <summary>案卷及其申请信息的查询</summary>
+        private static string FilesSql(string where)
+        {
+            return "SELECT " + Columns + ", X.SHENQINGLX, X.SHENQINGH, X.PCTSQH, X.WEINEIBH, X.FAMINGMC FROM DZSQ_KHD_ANJUAN A, DZSQ_KHD_SHENQINGXX X WHERE A.SHENQINGBH = X.SHENQINGBH AND " + where + " ORDER BY A.ANJUANMC";
+        }
+
         /// <summary>满足条件的案卷及其申请信息</summary>
         internal static List<ShenQingListFiles> ListFiles(string where, params object[] values)
         {
-            return DbHelper.List(MapFiles, "SELECT " + Columns + ", X.SHENQINGLX, X.SHENQINGH, X.PCTSQH, X.WEINEIBH, X.FAMINGMC FROM DZSQ_KHD_ANJUAN A, DZSQ_KHD_SHENQINGXX X WHERE A.SHENQINGBH = X.SHENQINGBH AND " + where + " ORDER BY A.ANJUANMC", values);
+            return DbHelper.List(MapFiles, FilesSql(where), values);
         }
 
         private static ShenQingListFiles FirstFiles(string where, params object[] values)
         {
-            List<ShenQingListFiles> list = ListFiles(where, values);
-            return list.Count > 0 ? list[0] : null;
+            return DbHelper.First(MapFiles, FilesSql(where), values);
         }
 
-        private static List<AnJuan> List(string where, params object[] values)
+        private static string Sql(string where)
         {
-            return DbHelper.List(Map, "SELECT " + Columns + " FROM DZSQ_KHD_ANJUAN A WHERE " + where + " ORDER BY A.ANJUANMC", values);
+            return "SELECT " + Columns + " FROM DZSQ_KHD_ANJUAN A WHERE " + where + " ORDER BY A.ANJUANMC";
         }
 
         /// <summary>新增案卷</summary>
@@ -130,8 +135,7 @@ namespace DAL
         /// <summary>按案卷包编号，没有时为 null</summary>
         public AnJuan GetAnJuanByAnJuanBBH(string AnJuanBBH)
         {
-            List<AnJuan> list = List("A.ANJUANBBH = ?", AnJuanBBH);
-            return list.Count > 0 ? list[0] : null;
+            return DbHelper.First(Map, Sql("A.ANJUANBBH = ?"), AnJuanBBH);
         }
 
         /// <summary>按案卷包编号，只找新建（编辑中）的案卷</summary>
@@ -162,13 +166,13 @@ namespace DAL
         /// <summary>一件申请的案卷</summary>
         public List<AnJuan> GetAnJuanListByShenQingBH(Guid sqbh)
         {
-            return List("A.SHENQINGBH = ?", sqbh);
+            return DbHelper.List(Map, Sql("A.SHENQINGBH = ?"), sqbh);
         }
 
         /// <summary>申请号为 str 的申请的案卷</summary>
         public List<AnJuan> GetAnJuanListByShenQingBH(string str)
         {
-            return List("A.SHENQINGBH IN (SELECT SHENQINGBH FROM DZSQ_KHD_SHENQINGXX WHERE SHENQINGH = ?)", str);
+            return DbHelper.List(Map, Sql("A.SHENQINGBH IN (SELECT SHENQINGBH FROM DZSQ_KHD_SHENQINGXX WHERE SHENQINGH = ?)"), str);
         }
 
         /// <summary>更改案卷名称</summary>

@@ -201,7 +201,6 @@ namespace DevExpress.XtraBars
         public string Text { get; set; }
         public int Offset { get; set; }
         public List<BarItemLink> Links { get { return links; } }
-        public ToolStrip Strip { get { return strip; } }
 
         public bool Visible
         {

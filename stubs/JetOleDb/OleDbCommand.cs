@@ -3,10 +3,9 @@
 // order, and Jet's "INSERT INTO T SELECT * FROM path.mdb.[U]" reads the table of another file.
 using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data.Common;
 using System.IO;
-using System.Text;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -81,8 +80,7 @@ namespace System.Data.OleDb
                 using (SqliteCommand select = new SqliteCommand("SELECT * FROM [" + sourceTable + "]", source))
                 using (SqliteDataReader reader = select.ExecuteReader())
                 {
-                    StringBuilder marks = new StringBuilder();
-                    for (int i = 0; i < reader.FieldCount; i++) marks.Append(i == 0 ? "?" : ",?");
+                    string marks = string.Join(",", Enumerable.Repeat("?", reader.FieldCount));
                     while (reader.Read())
                     {
                         using (SqliteCommand insert = Build("INSERT INTO " + table + " VALUES (" + marks + ")"))
