@@ -147,6 +147,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ChangeDBPasswordNeedsTheDatabasesPassword()
+        {
+            AnJuanS.ChangeDBPassword();
+            TestDb.Execute(db, "ALTER DATABASE PASSWORD [secret] NULL");
+            Assert.Contains("密码", Assert.ThrowsAny<System.Data.Common.DbException>(() => AnJuanS.ChangeDBPassword()).Message);
+        }
+
+        [Fact]
         public void AgencyAndItsAgents()
         {
             DelegateCompanyS agency = new DelegateCompanyS();

@@ -31,10 +31,10 @@ namespace Tests
         }
 
         /// <summary>一件发明申请的案卷：请求书、权利要求书、说明书（存储路径在 data 下）</summary>
-        private static ShenQingListFiles Case(int claims, string bgdmOfForm)
+        private static ShenQingListFiles Case(int claims, string bgdmOfForm, EmSQLX kind = EmSQLX.FMSQ)
         {
             Guid sqbh = Guid.NewGuid(), ajbh = Guid.NewGuid();
-            TestDb.Execute(global::DAL.ACCESSDB.GetAcessPath(), "INSERT INTO DZSQ_KHD_SHENQINGXX (SHENQINGBH, SHENQINGLX, FAMINGMC) VALUES (?, ?, ?)", sqbh, (int)EmSQLX.FMSQ, "一种折叠式支架");
+            TestDb.Execute(global::DAL.ACCESSDB.GetAcessPath(), "INSERT INTO DZSQ_KHD_SHENQINGXX (SHENQINGBH, SHENQINGLX, FAMINGMC) VALUES (?, ?, ?)", sqbh, (int)kind, "一种折叠式支架");
             new AnJuanS().Insert(new AnJuan { ANJUANBH = ajbh, SHENQINGBH = sqbh, ANJUANMC = "折叠式支架", ANJUANLX = EmAJLX.UM1, ANJUANZT = EmAJZT.Editing });
             ShenQingWJS files = new ShenQingWJS();
             files.Insert(new ShenQingWJ { ANJUANBH = ajbh, BIAOGEDM = bgdmOfForm, WENJIANMC = "发明专利请求书", CUNCHULJ = @"\cases\a\110101.xml", WENJIANZT = EmWJZT.Editied });
@@ -51,6 +51,7 @@ namespace Tests
             string package = Path.Combine(dir, "package");
 
             Assert.Equal("", new clsSignVal1().checkSign(sqlf, Path.Combine(dir, "qqslist.xml"), "100001", Path.Combine(dir, "data"), package, "张三").Trim());
+            Assert.Contains("案卷中不包含请求书", new clsSignVal1().checkSign(Case(2, "100003"), Path.Combine(dir, "qqslist.xml"), "100001", Path.Combine(dir, "data"), package, "张三"));
 
             string claims = Path.Combine(package, "100001", "100001.xml");
             File.WriteAllText(claims, File.ReadAllText(claims).Replace("可折叠。", "可折叠"));
@@ -82,6 +83,7 @@ namespace Tests
             File.WriteAllText(victim, "x");
             DeletedFile deleted = new DeletedFile(xml);
             deleted.Append(EmDeleteType.File, victim);
+            deleted.Append(EmDeleteType.None, victim);
             deleted.Save();
 
             deleted = new DeletedFile(xml);
@@ -155,6 +157,7 @@ namespace Tests
             clsPreCompute claims = new clsPreCompute();
             fees.LoadPreCompute(claims, EmCostType.Addition3);
             Assert.Equal(2 * 150, claims.GetPreComputeValue(sqlf, dir));
+            Assert.Equal(2 * 150, claims.GetPreComputeValue(Case(12, "150101", EmSQLX.PFSQ), dir));
 
             clsPreCompute examine = new clsPreCompute();
             fees.LoadPreCompute(examine, EmCostType.Examine);
@@ -166,6 +169,8 @@ namespace Tests
                 File.WriteAllText(form, "<发明专利请求书><原申请日><年>" + filed.Year + "</年><月>" + filed.Month + "</月><日>" + filed.Day + "</日></原申请日></发明专利请求书>");
                 Assert.Equal(months > 34 ? 2500 : 0, examine.GetPreComputeValue(sqlf, dir));
             }
+            File.WriteAllText(form, "<发明专利请求书/>");
+            Assert.Equal(0, examine.GetPreComputeValue(sqlf, dir));
         }
 
         [Fact]

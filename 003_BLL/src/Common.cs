@@ -68,8 +68,8 @@ namespace BLL
         }
 
         /// <summary>
-        /// Expects a compact yyyyMMdd string, e.g. "20240315" becomes "2024-03-15". The length test
-        /// uses the trimmed value but the substrings use the untrimmed one. Any other length yields
+        /// Expects a compact yyyyMMdd string, e.g. "20240315" becomes "2024-03-15"; surrounding blanks
+        /// are trimmed first. Any other length yields
         /// "1970-01-01", the same value as ConstClass.NO_LIMIT_DATE. A null argument throws.
         /// </summary>
         public static string FormatDate(string strOldDate)
@@ -77,7 +77,7 @@ namespace BLL
             string strResult = "";
             if (strOldDate.Trim().Length == 8)
             {
-                strResult = strOldDate.Substring(0, 4) + "-" + strOldDate.Substring(4, 2) + "-" + strOldDate.Substring(6, 2);
+                strResult = strOldDate.Trim().Substring(0, 4) + "-" + strOldDate.Trim().Substring(4, 2) + "-" + strOldDate.Trim().Substring(6, 2);
             }
             else
             {

@@ -160,8 +160,7 @@ namespace BLL
         public static List<string> GetNeedFlieBGDMList()
         {
           
-            // Each code corresponds by position to an entry in GetNeedFlieWJMCList. This list has
-            // 11 codes against 10 names, so the position mapping does not hold past the mismatch.
+            // Each code corresponds by position to an entry in GetNeedFlieWJMCList.
             String[] st = {BIANMA_QLYQS,BIANMA_SMS, "110101", "130101",
 						BIANMA_WGTPZP,"130002",
 						"120101", "150101", "150102","100901","101001"};
@@ -176,7 +175,7 @@ namespace BLL
         {
 
             String[] st = {"权利要求书", "说明书", "发明专利请求书", "外观设计专利请求书", "外观设计图片或照片",
-						"实用新型专利请求书", 
+						"外观设计简要说明", "实用新型专利请求书", 
 						"国际申请进入中国国家阶段声明（PCT发明）", "国际申请进入中国国家阶段声明（PCT新型）","复审请求书","专利权无效宣告请求书"};
             return new List<string>(st);
         }

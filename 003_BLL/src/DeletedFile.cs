@@ -90,7 +90,7 @@ namespace BLL
                     else
                     {
                         //不操作任何
-                        if (type == EmDeleteType.None) return;
+                        if (type == EmDeleteType.None) continue;
                         //操作文件
                         if (type == EmDeleteType.File)
                         {

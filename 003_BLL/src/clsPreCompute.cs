@@ -154,14 +154,14 @@ namespace BLL
                     int times = 0;
                     string nianfen = "", yuefen = "", riqi = "", parsystring = "";
                     XmlNodeList nodes = doc.SelectNodes("//原申请日");
-                    nianfen = Common.GetSingleNodeText(nodes[0], "年");
-                    yuefen = Common.GetSingleNodeText(nodes[0], "月");
-                    riqi = Common.GetSingleNodeText(nodes[0], "日");
-                    // Builds "year-month-day" from the original filing date parts. The string is
-                    // parsed with the current culture.
-                    parsystring = nianfen + "-" + yuefen + "-" + riqi;
                     try
                     {
+                        nianfen = Common.GetSingleNodeText(nodes[0], "年");
+                        yuefen = Common.GetSingleNodeText(nodes[0], "月");
+                        riqi = Common.GetSingleNodeText(nodes[0], "日");
+                        // Builds "year-month-day" from the original filing date parts. The string is
+                        // parsed with the current culture.
+                        parsystring = nianfen + "-" + yuefen + "-" + riqi;
                         DateTime dtyuanshenqing = DateTime.Parse(parsystring);
                         // The examination fee is charged once, and only after Conditions months
                         // have passed since the original filing date. Example: with Conditions 34,
@@ -171,7 +171,7 @@ namespace BLL
                     }
                     catch
                     {
-                        // Any date that fails to parse gives zero instead of an exception.
+                        // A missing or unparsable original filing date gives zero instead of an exception.
                         CostAmount = 0;
                     }
                 }

@@ -615,11 +615,8 @@ namespace BLL
             for (int i = 0; i < zfc.Length; i++)
             {
                 char ch = zfc[i];//定义字符
-                // Only ASCII 'A'-'Z' (65-90) and '0'-'9' (48-57) pass; lowercase letters fail.
-                // Convert.ToByte throws OverflowException for a char above 255, so such input ends
-                // in an exception rather than false.
-                if ((System.Convert.ToByte(ch) >= 65 && System.Convert.ToByte(ch) <= 90) ||
-                    (System.Convert.ToByte(ch) >= 48 && System.Convert.ToByte(ch) <= 57))
+                // Only ASCII 'A'-'Z' and '0'-'9' pass; lowercase letters fail.
+                if ((ch >= 'A' && ch <= 'Z') || (ch >= '0' && ch <= '9'))
                     continue;
                 else
                 {
@@ -630,8 +627,7 @@ namespace BLL
             for (int i = 0; i < zfc.Length; i++)
             {
                 char ch = zfc[i];//定义字符
-                if ((System.Convert.ToByte(ch) >= 65 && System.Convert.ToByte(ch) <= 90) ||
-                    (System.Convert.ToByte(ch) >= 48 && System.Convert.ToByte(ch) <= 57))
+                if ((ch >= 'A' && ch <= 'Z') || (ch >= '0' && ch <= '9'))
                     continue;
                 else
                 {
@@ -642,8 +638,7 @@ namespace BLL
             for (int i = 0; i < zfc.Length; i++)
             {
                 char ch = zfc[i];//定义字符
-                if ((System.Convert.ToByte(ch) >= 65 && System.Convert.ToByte(ch) <= 90) ||
-                    (System.Convert.ToByte(ch) >= 48 && System.Convert.ToByte(ch) <= 57))
+                if ((ch >= 'A' && ch <= 'Z') || (ch >= '0' && ch <= '9'))
                     continue;
                 else
                 {
@@ -1719,11 +1714,11 @@ namespace BLL
         /// <param name="path"></param>
         private void checkFjQqs(ShenQingListFiles curSQLF, string path)
         {
-            string PathQqs = appPath + sqwjList[0].CUNCHULJ.Replace("doc", "xml").Replace("DOC", "xml");//请求书文件路径
-            string BiaogeDM = sqwjList[0].BIAOGEDM;//请求书申请文件类型
             string pathSubQB = path + "\\100008\\100008.xml";
             // Runs only when a fee-reduction form (100008) is present in the package.
             if (!File.Exists(pathSubQB)) return;
+            string PathQqs = appPath + sqwjList[0].CUNCHULJ.Replace("doc", "xml").Replace("DOC", "xml");//请求书文件路径
+            string BiaogeDM = sqwjList[0].BIAOGEDM;//请求书申请文件类型
 
             xmlQqs.XmlResolver = null;
             xmlQqs.Load(PathQqs);

@@ -27,7 +27,7 @@ namespace BLL
 
         /// <summary>
         /// 验证案卷中配置了模板的每个 XML 文件（路径为 startupPath + 存储路径，doc 换成 xml），
-        /// 全部通过返回 ""，否则每个文件一行：文件名称与错误
+        /// 全部通过返回 ""，否则每个文件（找不到的也算）一行：文件名称与错误
         /// </summary>
         public string checkXml(ShenQingListFiles sqlf, string startupPath)
         {
@@ -36,11 +36,11 @@ namespace BLL
             {
                 XmlElement item = config.SelectSingleNode("ValDtdOrSchema/File[@BIAOGEDM='" + file.BIAOGEDM + "']") as XmlElement;
                 string xmlPath = startupPath + file.CUNCHULJ.Replace("doc", "xml").Replace("DOC", "xml");
-                if (item == null || !File.Exists(xmlPath)) continue;
-                string msg;
-                bool ok = item.GetAttribute("Type") == "Dtd"
+                if (item == null) continue;
+                string msg = "找不到文件 " + xmlPath;
+                bool ok = File.Exists(xmlPath) && (item.GetAttribute("Type") == "Dtd"
                     ? CheckDtd(xmlPath, out msg)
-                    : new SchemaClass().CheckArchXMLContent(xmlPath, templatePath + item.GetAttribute("Name"), out msg);
+                    : new SchemaClass().CheckArchXMLContent(xmlPath, templatePath + item.GetAttribute("Name"), out msg));
                 if (!ok) result.Append(file.WENJIANMC + "(" + file.BIAOGEDM + "): " + msg.Replace("\n", " ").Trim() + Environment.NewLine);
             }
             return result.ToString();

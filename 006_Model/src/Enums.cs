@@ -2,7 +2,7 @@ namespace Model
 {
     /// <summary>
     /// 申请类型。同一类申请的几种叫法取同一个值：发明/InvPatent 即 FMSQ，实用新型/NewModelPatent 即 XXSQ，
-    /// 外观设计/AppearDesignPatent 即 WGSQ，美国来华发明、美国来华实用新型（进入国家阶段声明 150101/150102）即 PFSQ、PXSQ
+    /// 外观设计/AppearDesignPatent 即 WGSQ，美国来华发明、美国来华实用新型、ZhihuishqJinru、ZhihuishqChujing（进入国家阶段声明 150101/150102）即 PFSQ、PXSQ
     /// </summary>
     public enum EmSQLX
     {
@@ -28,10 +28,10 @@ namespace Model
         InvPatent = FMSQ,
         NewModelPatent = XXSQ,
         AppearDesignPatent = WGSQ,
-        /// <summary>知识产权局进入</summary>
-        ZhihuishqJinru = 8,
-        /// <summary>知识产权局出境</summary>
-        ZhihuishqChujing = 9,
+        /// <summary>PCT申请发明（进入国家阶段声明 150101）</summary>
+        ZhihuishqJinru = PFSQ,
+        /// <summary>PCT申请新型（进入国家阶段声明 150102）</summary>
+        ZhihuishqChujing = PXSQ,
         /// <summary>国际申请进入</summary>
         GuojisqJinru = 10,
         /// <summary>国际申请出境</summary>

@@ -63,7 +63,8 @@ namespace DAL
         public List<ShenQingListFiles> GetShenQingXXWJ(string str, bool flag)
         {
             string like = "%" + str + "%";
-            return IAnJuan.ListFiles("(X.FAMINGMC LIKE ? OR X.SHENQINGH LIKE ? OR A.ANJUANMC LIKE ?)" + (flag ? "" : " AND A.ANJUANZT <> ?"), like, like, like, EmAJZT.Deleted);
+            object[] values = flag ? new object[] { like, like, like } : new object[] { like, like, like, EmAJZT.Deleted };
+            return IAnJuan.ListFiles("(X.FAMINGMC LIKE ? OR X.SHENQINGH LIKE ? OR A.ANJUANMC LIKE ?)" + (flag ? "" : " AND A.ANJUANZT <> ?"), values);
         }
 
         /// <summary>已删除的某类型案卷</summary>

@@ -1,6 +1,7 @@
 // 替身 / STAND-IN for the Jet OLE DB provider: commands, parameters and the data adapter.
 // See OleDbConnection.cs. Statements run through Mono.Data.Sqlite; "?" parameters are bound in
-// order, and Jet's "INSERT INTO T SELECT * FROM path.mdb.[U]" reads the table of another file.
+// order, Jet's "INSERT INTO T SELECT * FROM path.mdb.[U]" reads the table of another file, and
+// "ALTER DATABASE PASSWORD <new> <old>" sets the password that the file keeps.
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -58,8 +59,10 @@ namespace System.Data.OleDb
         {
             Match m = Regex.Match(CommandText ?? "", @"^\s*INSERT\s+INTO\s+(\[?\w+\]?)\s+SELECT\s+\*\s+FROM\s+(.+?\.mdb)\s*\.\s*\[?(\w+)\]?\s*;?\s*$",
                 RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            Match pwd = Regex.Match(CommandText ?? "", @"^\s*ALTER\s+DATABASE\s+PASSWORD\s+(\S+)\s+(\S+)\s*;?\s*$", RegexOptions.IgnoreCase);
             try
             {
+                if (pwd.Success) return ChangePassword(Literal(pwd.Groups[1].Value), Literal(pwd.Groups[2].Value));
                 if (m.Success) return InsertFromFile(m.Groups[1].Value, m.Groups[2].Value.Trim(), m.Groups[3].Value);
                 using (SqliteCommand cmd = Build(CommandText)) return cmd.ExecuteNonQuery();
             }
@@ -93,6 +96,33 @@ namespace System.Data.OleDb
                 }
             }
             return count;
+        }
+
+        /// <summary>
+        /// Jet 的 ALTER DATABASE PASSWORD：旧密码不对就报错，新密码为 "" 即取消密码
+        /// </summary>
+        private int ChangePassword(string newPassword, string oldPassword)
+        {
+            using (SqliteCommand cmd = Build("CREATE TABLE IF NOT EXISTS MSysPassword (PASSWORD TEXT)"))
+            {
+                if (Jet.Password(Connection.Inner) != oldPassword) throw new OleDbException("不是有效的密码。", null);
+                cmd.ExecuteNonQuery();
+                cmd.CommandText = "DELETE FROM MSysPassword";
+                cmd.ExecuteNonQuery();
+                cmd.CommandText = "INSERT INTO MSysPassword VALUES (?)";
+                cmd.Parameters.Add(new SqliteParameter { Value = newPassword });
+                cmd.ExecuteNonQuery();
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// 密码写法：NULL 为空，[x] 为 x
+        /// </summary>
+        private static string Literal(string value)
+        {
+            if (value.Equals("NULL", StringComparison.OrdinalIgnoreCase)) return "";
+            return value.StartsWith("[") && value.EndsWith("]") ? value.Substring(1, value.Length - 2) : value;
         }
 
         public override object ExecuteScalar()

@@ -28,20 +28,19 @@ namespace System.Data.OleDb
         }
 
         /// <summary>
-        /// 连接字符串中的 Data Source；Provider 与 Jet OleDb:DataBase Password 只被接受，不起作用
+        /// 连接字符串中的 Data Source；Provider 只被接受，不起作用
         /// </summary>
-        public override string DataSource
+        public override string DataSource { get { return Part("Data Source"); } }
+
+        private string Part(string name)
         {
-            get
+            foreach (string part in connectionString.Split(';'))
             {
-                foreach (string part in connectionString.Split(';'))
-                {
-                    int eq = part.IndexOf('=');
-                    if (eq > 0 && part.Substring(0, eq).Trim().Equals("Data Source", StringComparison.OrdinalIgnoreCase))
-                        return part.Substring(eq + 1).Trim();
-                }
-                return "";
+                int eq = part.IndexOf('=');
+                if (eq > 0 && part.Substring(0, eq).Trim().Equals(name, StringComparison.OrdinalIgnoreCase))
+                    return part.Substring(eq + 1).Trim();
             }
+            return "";
         }
 
         public override string Database { get { return ""; } }
@@ -57,6 +56,13 @@ namespace System.Data.OleDb
                 throw new OleDbException("找不到文件 '" + DataSource + "'。", null);
             SqliteConnection conn = new SqliteConnection("Data Source=" + path + ";Version=3");
             conn.Open();
+            // 设了密码的数据库只接受 Jet OleDb:DataBase Password 相同的连接；没有密码的数据库接受任何连接
+            string password = Jet.Password(conn);
+            if (password != "" && password != Part("Jet OleDb:DataBase Password").Trim('\'', '"'))
+            {
+                conn.Close();
+                throw new OleDbException("不是有效的密码。", null);
+            }
             Inner = conn;
         }
 
@@ -133,6 +139,17 @@ namespace System.Data.OleDb
         internal static string MapPath(string path)
         {
             return Path.DirectorySeparatorChar == '/' ? path.Replace('\\', '/') : path;
+        }
+
+        /// <summary>
+        /// 数据库密码（ALTER DATABASE PASSWORD 存在 MSysPassword 表中），没有则为 ""
+        /// </summary>
+        internal static string Password(SqliteConnection conn)
+        {
+            using (SqliteCommand cmd = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE name = 'MSysPassword'", conn))
+                if (Convert.ToInt32(cmd.ExecuteScalar()) == 0) return "";
+            using (SqliteCommand cmd = new SqliteCommand("SELECT PASSWORD FROM MSysPassword", conn))
+                return cmd.ExecuteScalar() as string ?? "";
         }
 
         /// <summary>
