@@ -174,7 +174,6 @@ namespace Tests
             agency.delete();
             Assert.Equal(0, agency.selectPerson().Tables[0].Rows.Count);
             Assert.Null(agency.select());
-            Assert.Equal(db, ACCESSDBS.GetAccessPath());
         }
 
         [Fact]

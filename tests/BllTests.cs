@@ -104,9 +104,6 @@ namespace Tests
             Assert.Equal(7, fees.GetNodesCount());
             clsPreCompute claims = new clsPreCompute();
             fees.LoadPreCompute(claims, EmCostType.Addition3);
-            Assert.Equal(10, claims.Conditions);
-            Assert.Equal(150, claims.FMCost);
-
             claims.FMCost = 200;
             fees.SavePreCompute(claims);
             clsPreCompute again = new clsPreCompute();

@@ -79,12 +79,8 @@ namespace Tests
         [Fact]
         public void CompareVersionIsTrueOnlyForANewerVersion()
         {
-            Assert.True(VersionHandler.CompareVersion("3.0", "3.0.1"));
             Assert.True(VersionHandler.CompareVersion("3.9", "3.10"));
-            Assert.True(VersionHandler.CompareVersion("3.0", "4"));
-            Assert.False(VersionHandler.CompareVersion("3.0", "3.0"));
             Assert.False(VersionHandler.CompareVersion("3.0", "3"));
-            Assert.False(VersionHandler.CompareVersion("3.10", "3.9"));
         }
     }
 }

@@ -74,8 +74,8 @@ namespace Tests
             }
         }
 
-        /// <summary>用 Mono 启动程序，返回标准输出</summary>
-        public static string Run(string exe, string args, string workDir)
+        /// <summary>用 Mono 启动程序，返回标准输出（certDir：签名证书目录 DS20_CERT_DIR）</summary>
+        public static string Run(string exe, string args, string workDir, string certDir = null)
         {
             ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
             {
@@ -84,6 +84,7 @@ namespace Tests
                 WorkingDirectory = workDir
             };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            if (certDir != null) psi.EnvironmentVariables["DS20_CERT_DIR"] = certDir;
             using (Process p = Process.Start(psi))
             {
                 string output = p.StandardOutput.ReadToEnd();

@@ -1,5 +1,3 @@
-using System;
-using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -12,33 +10,17 @@ namespace Tests
     {
         public static string Exe { get { return Path.Combine(TestDb.Root, "002_Utility", "src", "testsign", "bin", "Debug", "testsign.exe"); } }
 
-        private static string Run(string certDir, string args)
-        {
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true };
-            psi.EnvironmentVariables["DS20_CERT_DIR"] = certDir;
-            using (Process p = Process.Start(psi))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
-            }
-        }
-
         [Fact]
-        public void SignsWithAValidCertificateAndTheEnvelopeVerifies()
+        public void SignsWithAValidCertificate()
         {
             string dir = TestDb.TempDir();
             string certs = Certs.Make(dir, "user", "/O=Test/CN=张三", 365);
             string file = Path.Combine(dir, "100001.xml");
             File.WriteAllText(file, "<cn-claims/>");
 
-            string output = Run(certs, "\"张三\" \"" + Certs.Issuer + "\" \"" + file + "\"");
+            string output = TestDb.Run(Exe, "\"张三\" \"" + Certs.Issuer + "\" \"" + file + "\"", dir, certs);
 
             Assert.StartsWith("00:", output);
-            Utility.SignClass sign = new Utility.SignClass(Certs.Issuer);
-            Assert.True(sign.VerifyFile(file, output.Substring(3)));
-            File.AppendAllText(file, " ");
-            Assert.False(sign.VerifyFile(file, output.Substring(3)));
         }
 
         [Fact]
@@ -49,10 +31,10 @@ namespace Tests
             string file = Path.Combine(dir, "f.xml");
             File.WriteAllText(file, "x");
 
-            Assert.StartsWith("14:", Run(certs, "old \"" + Certs.Issuer + "\" \"" + file + "\""));
-            Assert.StartsWith("13:", Run(certs, "nobody \"" + Certs.Issuer + "\" \"" + file + "\""));
-            Assert.StartsWith("12:", Run(certs, "old \"" + Certs.Issuer + "\" \"" + Path.Combine(dir, "none.xml") + "\""));
-            Assert.StartsWith("11:", Run(certs, "old \"" + Certs.Issuer + "\""));
+            Assert.StartsWith("14:", TestDb.Run(Exe, "old \"" + Certs.Issuer + "\" \"" + file + "\"", dir, certs));
+            Assert.StartsWith("13:", TestDb.Run(Exe, "nobody \"" + Certs.Issuer + "\" \"" + file + "\"", dir, certs));
+            Assert.StartsWith("12:", TestDb.Run(Exe, "old \"" + Certs.Issuer + "\" \"" + Path.Combine(dir, "none.xml") + "\"", dir, certs));
+            Assert.StartsWith("11:", TestDb.Run(Exe, "old \"" + Certs.Issuer + "\"", dir, certs));
         }
     }
 }

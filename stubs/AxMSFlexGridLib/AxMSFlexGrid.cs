@@ -4,6 +4,7 @@
 // a double-click raises DblClick and a key raises KeyPressEvent with its keyAscii. Only the
 // members that frmSymbols calls are here.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -34,6 +35,8 @@ namespace AxMSFlexGridLib
         private int[] colWidths = new int[2];
         private int[] rowHeights = new int[2];
         private string[,] text = new string[2, 2];
+        /// <summary>列的对齐：0-8 依次为左上、左中、左下、中上、中中、中下、右上、右中、右下；未设置（flexAlignGeneral）为左中</summary>
+        private readonly Dictionary<int, short> colAlignments = new Dictionary<int, short>();
 
         public event EventHandler DblClick;
         public event DMSFlexGridEvents_KeyPressEventHandler KeyPressEvent;
@@ -59,7 +62,7 @@ namespace AxMSFlexGridLib
 
         public void set_ColWidth(int index, int value) { colWidths[index] = value; UpdateScroll(); }
         public void set_RowHeight(int index, int value) { rowHeights[index] = value; UpdateScroll(); }
-        public void set_ColAlignment(int index, short value) { }
+        public void set_ColAlignment(int index, short value) { colAlignments[index] = value; Invalidate(); }
         public void set_TextMatrix(int r, int c, string value) { text[r, c] = value; Invalidate(); }
         public string get_TextMatrix(int r, int c) { return text[r, c] ?? ""; }
 
@@ -110,14 +113,18 @@ namespace AxMSFlexGridLib
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            StringFormat center = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
-            for (int r = 0; r < rows; r++)
-                for (int c = 0; c < cols; c++)
+            for (int c = 0; c < cols; c++)
+            {
+                short a;
+                if (!colAlignments.TryGetValue(c, out a) || a < 0 || a > 8) a = 1;
+                StringFormat format = new StringFormat { Alignment = (StringAlignment)(a / 3), LineAlignment = (StringAlignment)(a % 3) };
+                for (int r = 0; r < rows; r++)
                 {
                     Rectangle cell = Cell(r, c);
                     e.Graphics.DrawRectangle(SystemPens.ControlDark, cell);
-                    if (text[r, c] != null) e.Graphics.DrawString(text[r, c], Font, SystemBrushes.WindowText, cell, center);
+                    if (text[r, c] != null) e.Graphics.DrawString(text[r, c], Font, SystemBrushes.WindowText, cell, format);
                 }
+            }
             if (FocusRect != MSFlexGridLib.FocusRectSettings.flexFocusNone && rows > 0 && cols > 0)
             {
                 Rectangle cur = Cell(row, col);

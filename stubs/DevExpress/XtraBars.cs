@@ -18,16 +18,16 @@ namespace DevExpress.XtraBars
     /// <summary>点击事件参数：被点击的项与链接</summary>
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+        public ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; private set; }
-        public BarItemLink Link { get; private set; }
     }
 
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarDockStyle { Top }
+    /// <summary>Standard 是未设置时的值</summary>
     public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
-    public enum BarButtonStyle { Default, DropDown, Check }
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
-    public enum BarLinkUserDefines { None, Caption, Width }
+    public enum BarButtonStyle { Default, DropDown }
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing }
+    public enum BarLinkUserDefines { Width }
 
     /// <summary>
     /// 工具栏管理器：EndInit 时把各工具栏放进 Form 顶部的停靠控件
@@ -118,10 +118,7 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarsCollection : List<Bar>
-    {
-        public new void AddRange(IEnumerable<Bar> bars) { base.AddRange(bars); }
-    }
+    public class BarsCollection : List<Bar> { }
 
     public class DockControlsCollection : List<BarDockControl>
     {
@@ -176,10 +173,7 @@ namespace DevExpress.XtraBars
         public int Width { get; private set; }
     }
 
-    public class LinksInfo : List<LinkPersistInfo>
-    {
-        public new void AddRange(IEnumerable<LinkPersistInfo> items) { base.AddRange(items); }
-    }
+    public class LinksInfo : List<LinkPersistInfo> { }
 
     /// <summary>
     /// 工具栏
@@ -296,9 +290,9 @@ namespace DevExpress.XtraBars
         public BarItemVisibility Visibility { get { return visibility; } set { visibility = value; Refresh(); } }
 
         /// <summary>触发 ItemClick（发送者是这个项）</summary>
-        public void PerformClick(BarItemLink link)
+        public void PerformClick()
         {
-            if (ItemClick != null) ItemClick(this, new ItemClickEventArgs(this, link));
+            if (ItemClick != null) ItemClick(this, new ItemClickEventArgs(this));
         }
 
         internal BarItemLink AddLink(ToolStrip owner, bool inMenu, int width)
@@ -370,19 +364,19 @@ namespace DevExpress.XtraBars
             if (link.InMenu)
             {
                 ToolStripMenuItem mi = new ToolStripMenuItem();
-                mi.Click += (s, e) => PerformClick(link);
+                mi.Click += (s, e) => PerformClick();
                 return mi;
             }
             if (buttonStyle == BarButtonStyle.DropDown)
             {
                 ToolStripSplitButton split = new ToolStripSplitButton();
-                split.ButtonClick += (s, e) => PerformClick(link);
+                split.ButtonClick += (s, e) => PerformClick();
                 split.DropDownOpening += (s, e) => { if (DropDownControl != null) split.DropDown = DropDownControl.Menu; };
                 if (DropDownControl != null) split.DropDown = DropDownControl.Menu;
                 return split;
             }
             ToolStripButton button = new ToolStripButton();
-            button.Click += (s, e) => PerformClick(link);
+            button.Click += (s, e) => PerformClick();
             return button;
         }
     }
@@ -402,14 +396,14 @@ namespace DevExpress.XtraBars
                 if (isChecked == value) return;
                 isChecked = value;
                 Refresh();
-                if (CheckedChanged != null) CheckedChanged(this, new ItemClickEventArgs(this, Links.Count > 0 ? Links[0] : null));
+                if (CheckedChanged != null) CheckedChanged(this, new ItemClickEventArgs(this));
             }
         }
 
         protected override ToolStripItem CreateView(BarItemLink link)
         {
             ToolStripButton button = new ToolStripButton();
-            button.Click += (s, e) => { Checked = !Checked; PerformClick(link); };
+            button.Click += (s, e) => { Checked = !Checked; PerformClick(); };
             return button;
         }
 

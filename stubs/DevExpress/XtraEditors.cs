@@ -11,8 +11,9 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Ellipsis, Delete, OK, Plus, Minus, Redo, Undo, Down, Up, Left, Right, Combo, Close, Search, Clear, Glyph }
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+    public enum ButtonPredefines { Plus, Combo }
+    /// <summary>Standard 是未设置时的值</summary>
+    public enum TextEditStyles { Standard, HideTextEditor }
 
     /// <summary>编辑框上的按钮</summary>
     public class EditorButton

@@ -20,9 +20,7 @@ namespace System.Data.OleDb
         private readonly OleDbParameterCollection parameters = new OleDbParameterCollection();
 
         public OleDbCommand() { CommandText = ""; }
-        public OleDbCommand(string cmdText) { CommandText = cmdText; }
         public OleDbCommand(string cmdText, OleDbConnection connection) { CommandText = cmdText; Connection = connection; }
-        public OleDbCommand(string cmdText, OleDbConnection connection, OleDbTransaction transaction) : this(cmdText, connection) { Transaction = transaction; }
 
         public override string CommandText { get; set; }
         public override int CommandTimeout { get; set; }
@@ -177,7 +175,6 @@ namespace System.Data.OleDb
         private readonly List<OleDbParameter> items = new List<OleDbParameter>();
 
         public OleDbParameter Add(OleDbParameter value) { items.Add(value); return value; }
-        public OleDbParameter AddWithValue(string name, object value) { return Add(new OleDbParameter(name, value)); }
         public override int Add(object value) { items.Add((OleDbParameter)value); return items.Count - 1; }
         public override void AddRange(Array values) { foreach (object v in values) Add(v); }
         public override void Clear() { items.Clear(); }
@@ -205,6 +202,5 @@ namespace System.Data.OleDb
     public sealed class OleDbDataAdapter : DbDataAdapter
     {
         public OleDbDataAdapter(OleDbCommand selectCommand) { SelectCommand = selectCommand; }
-        public OleDbDataAdapter(string selectCommandText, OleDbConnection connection) : this(new OleDbCommand(selectCommandText, connection)) { }
     }
 }

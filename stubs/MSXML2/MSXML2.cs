@@ -10,11 +10,9 @@ using System.Xml.Schema;
 
 namespace MSXML2
 {
-    /// <summary>出错位置</summary>
+    /// <summary>出错位置（调用方不读取，这里传 null）</summary>
     public interface IVBSAXLocator
     {
-        int lineNumber { get; }
-        int columnNumber { get; }
     }
 
     /// <summary>错误处理接口</summary>
@@ -79,7 +77,6 @@ namespace MSXML2
         {
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
             bool stop = false;
-            Locator locator = new Locator();
             if (Feature("schema-validation") && schemas != null)
             {
                 settings.ValidationType = ValidationType.Schema;
@@ -88,9 +85,8 @@ namespace MSXML2
                 {
                     if (stop || errorHandler == null) return;
                     string msg = e.Message;
-                    locator.Set(e.Exception.LineNumber, e.Exception.LinePosition);
-                    if (e.Severity == XmlSeverityType.Warning) errorHandler.ignorableWarning(locator, ref msg, ValidationErrorCode);
-                    else errorHandler.error(locator, ref msg, ValidationErrorCode);
+                    if (e.Severity == XmlSeverityType.Warning) errorHandler.ignorableWarning(null, ref msg, ValidationErrorCode);
+                    else errorHandler.error(null, ref msg, ValidationErrorCode);
                     if (e.Severity == XmlSeverityType.Error && !Feature("exhaustive-errors")) stop = true;
                 };
             }
@@ -102,16 +98,8 @@ namespace MSXML2
             catch (XmlException ex)
             {
                 string msg = ex.Message;
-                locator.Set(ex.LineNumber, ex.LinePosition);
-                if (errorHandler != null) errorHandler.fatalError(locator, ref msg, FatalErrorCode);
+                if (errorHandler != null) errorHandler.fatalError(null, ref msg, FatalErrorCode);
             }
-        }
-
-        private class Locator : IVBSAXLocator
-        {
-            public int lineNumber { get; private set; }
-            public int columnNumber { get; private set; }
-            public void Set(int line, int column) { lineNumber = line; columnNumber = column; }
         }
     }
 }
