@@ -11,8 +11,8 @@ using System.Windows.Forms;
 
 namespace MSFlexGridLib
 {
-    public enum FocusRectSettings { flexFocusNone, flexFocusLight, flexFocusHeavy }
-    public enum HighLightSettings { flexHighlightNever, flexHighlightAlways, flexHighlightWithFocus }
+    public enum FocusRectSettings { flexFocusNone, flexFocusHeavy }
+    public enum HighLightSettings { flexHighlightNever }
 }
 
 namespace AxMSFlexGridLib
