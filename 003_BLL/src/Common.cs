@@ -75,9 +75,10 @@ namespace BLL
         public static string FormatDate(string strOldDate)
         {
             string strResult = "";
+            strOldDate = strOldDate.Trim();
             if (strOldDate.Trim().Length == 8)
             {
-                strResult = strOldDate.Trim().Substring(0, 4) + "-" + strOldDate.Trim().Substring(4, 2) + "-" + strOldDate.Trim().Substring(6, 2);
+                strResult = strOldDate.Substring(0, 4) + "-" + strOldDate.Substring(4, 2) + "-" + strOldDate.Substring(6, 2);
             }
             else
             {

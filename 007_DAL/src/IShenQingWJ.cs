@@ -63,8 +63,9 @@ namespace DAL
         public List<ShenQingListFiles> GetShenQingXXWJ(string str, bool flag)
         {
             string like = "%" + str + "%";
-            object[] values = flag ? new object[] { like, like, like } : new object[] { like, like, like, EmAJZT.Deleted };
-            return IAnJuan.ListFiles("(X.FAMINGMC LIKE ? OR X.SHENQINGH LIKE ? OR A.ANJUANMC LIKE ?)" + (flag ? "" : " AND A.ANJUANZT <> ?"), values);
+            string where = "(X.FAMINGMC LIKE ? OR X.SHENQINGH LIKE ? OR A.ANJUANMC LIKE ?)";
+            if (flag) return IAnJuan.ListFiles(where, like, like, like);
+            return IAnJuan.ListFiles(where + " AND A.ANJUANZT <> ?", like, like, like, EmAJZT.Deleted);
         }
 
         /// <summary>已删除的某类型案卷</summary>

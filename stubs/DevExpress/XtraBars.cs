@@ -15,7 +15,7 @@ namespace DevExpress.XtraBars
 {
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
-    /// <summary>点击事件参数：被点击的项与链接</summary>
+    /// <summary>点击事件参数：被点击的项</summary>
     public class ItemClickEventArgs : EventArgs
     {
         public ItemClickEventArgs(BarItem item) { Item = item; }
