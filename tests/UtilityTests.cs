@@ -192,6 +192,7 @@ namespace Tests
 
                 Assert.Equal("00", result.Code);
                 Assert.NotEmpty(result.Msg);
+                Assert.False(sign.SetCurrentCert("李四"));
             }
             finally
             {

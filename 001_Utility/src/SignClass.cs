@@ -43,8 +43,9 @@ namespace Utility
         public bool SetCurrentCert(string commonname)
         {
             if (!(certs.Count > 0)) throw new Exception("没有找到证书");
-            // The match on CommonName is exact and case-sensitive, and the first hit wins. If
-            // nothing matches, an earlier choice stays current and the method still returns true.
+            // The match on CommonName is exact and case-sensitive, and the first hit wins. An
+            // earlier choice is dropped first, so a name that nothing matches gives false.
+            cur_cert = null;
             for (int i = 0; i < certs.Count; i++)
             {
                 var tempCert = (DS20SignLib.Certificate)certs[i];
@@ -162,11 +163,13 @@ namespace Utility
 
             try
             {
-                var process = Process.Start(info);
-                // Standard output is read to the end before WaitForExit, so a full output pipe
-                // cannot block the child while this side waits.
-                strOutPut = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
+                using (var process = Process.Start(info))
+                {
+                    // Standard output is read to the end before WaitForExit, so a full output pipe
+                    // cannot block the child while this side waits.
+                    strOutPut = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+                }
 
                 if (string.IsNullOrEmpty(strOutPut.Trim()))
                     throw new Exception("没有获取到返回值");

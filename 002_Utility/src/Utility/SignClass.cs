@@ -65,14 +65,13 @@ namespace Utility
             // The first certificate whose CommonName matches exactly wins; later duplicates are
             // never chosen.
             if (certs.Count <= 0) throw new Exception("没有找到证书");
-
+            // An earlier selection is dropped first, so a name that no certificate has gives false.
+            cur_cert = null;
             for (int i = 0; i < certs.Count; i++)
             {
                 DS20SignLib.Certificate _cert = (DS20SignLib.Certificate)certs[i];
                 if (_cert.CommonName == commonname)
                 {
-                    // If no name matches, cur_cert is left as it was, so an earlier selection can
-                    // still make this return true.
                     cur_cert = _cert;
                     break;
                 }
