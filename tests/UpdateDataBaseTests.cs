@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Xunit;
 
@@ -28,6 +29,30 @@ namespace Tests
             Assert.Equal("美国", TestDb.Execute(db, "SELECT GUOJIAMC FROM DZSQ_KHD_GJDQPZB WHERE GUOJIADM = 'US'"));
             Assert.Equal("权利要求书", TestDb.Execute(db, "SELECT BIAOGEMC FROM DZSQ_KHD_MOBANPZ WHERE BIAOGEDM = '100001'"));
             Assert.Equal(3, TestDb.Execute(db, "SELECT COUNT(*) FROM DZSQ_KHD_GJDQPZB"));
+        }
+
+        private class Sql : updateDataBase.ExecuteSql
+        {
+            public Sql(string db) : base(TestDb.ConnectionString(db)) { }
+
+            /// <summary>每个失败的查询之后，同一实例还能再打开连接</summary>
+            public void FailuresCloseTheConnection()
+            {
+                const string bad = "SELECT * FROM T_NONE";
+                Action[] failing = { () => RunOleDbDataReader(bad), () => RunSql(bad, "t"), () => RunSql("SELECT * FROM DZSQ_KHD_MOBANPZ", "t", 10, 0),
+                    () => Run(bad), () => RunExecuteScalar(bad), () => Run(bad, "t"), () => RunDataReader(bad) };
+                foreach (Action query in failing)
+                {
+                    Assert.ThrowsAny<Exception>(query);
+                    Assert.Equal(0, RunSqlExcuteScalar("SELECT COUNT(*) FROM DZSQ_KHD_MOBANPZ"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AFailedQueryLeavesTheConnectionClosed()
+        {
+            new Sql(TestDb.Create(Path.Combine(TestDb.TempDir(), "cpms.mdb"))).FailuresCloseTheConnection();
         }
 
         [Fact]

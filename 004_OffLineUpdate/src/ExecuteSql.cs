@@ -24,14 +24,22 @@ namespace OffLineUpdate
 		/// <summary>
 		/// Returns with the connection still open, because the reader needs it to fetch rows. The
 		/// caller must close the reader and the connection before making the next call on this
-		/// instance.
+		/// instance. A failed query hands back no reader, so the connection is closed here.
 		/// </summary>
 		protected OleDbDataReader RunOleDbDataReader(string strSql)
 		{
 			OleDbCommand myCmd = new OleDbCommand(strSql, objConn);
 			objConn.Open();
-			OleDbDataReader returnDataReader = myCmd.ExecuteReader();
-			return returnDataReader;
+			try
+			{
+				OleDbDataReader returnDataReader = myCmd.ExecuteReader();
+				return returnDataReader;
+			}
+			catch
+			{
+				objConn.Close();
+				throw;
+			}
 		}
 
 		protected OleDbDataReader RunOleDbDataReader(string strSql, IDataParameter[] parameters)
@@ -43,15 +51,23 @@ namespace OffLineUpdate
 			OleDbParameter parameter;
 			// OleDb binds parameters by position, not by name, so the array order must match the
 			// order of the ? placeholders in the SQL.
-			foreach (IDataParameter d_parameter in parameters)
+			try
 			{
-				parameter = (OleDbParameter)d_parameter;
-				// A parameter object can belong to only one command's collection. Passing the same
-				// array to a second call throws ArgumentException.
-				myCmd.Parameters.Add(parameter);
+				foreach (IDataParameter d_parameter in parameters)
+				{
+					parameter = (OleDbParameter)d_parameter;
+					// A parameter object can belong to only one command's collection. Passing the same
+					// array to a second call throws ArgumentException.
+					myCmd.Parameters.Add(parameter);
+				}
+				returnDataReader = myCmd.ExecuteReader();
+				return returnDataReader;
 			}
-			returnDataReader = myCmd.ExecuteReader();
-			return returnDataReader;
+			catch
+			{
+				objConn.Close();
+				throw;
+			}
 		}
 
 
@@ -325,8 +341,14 @@ namespace OffLineUpdate
 			objConn.Open();
 			OleDbCommand myCmd = new OleDbCommand(strSql, objConn);
 			OleDbDataAdapter myCommand = new OleDbDataAdapter(myCmd);
-			myCommand.Fill(returnDataSet, tableName);
-			objConn.Close();
+			try
+			{
+				myCommand.Fill(returnDataSet, tableName);
+			}
+			finally
+			{
+				objConn.Close();
+			}
 			return returnDataSet;
 		}
 
@@ -337,16 +359,22 @@ namespace OffLineUpdate
 			OleDbCommand myCmd = new OleDbCommand(strSql, objConn);
 			OleDbParameter parameter;
 
-			foreach (IDataParameter d_parameter in parameters)
+			try
 			{
-				parameter = (OleDbParameter)d_parameter;
-				myCmd.Parameters.Add(parameter);
-			}
+				foreach (IDataParameter d_parameter in parameters)
+				{
+					parameter = (OleDbParameter)d_parameter;
+					myCmd.Parameters.Add(parameter);
+				}
 
-			OleDbDataAdapter myCommand = new OleDbDataAdapter(myCmd);
-			myCommand.Fill(returnDataSet, tableName);
-			objConn.Close();
-			myCommand.Dispose();
+				OleDbDataAdapter myCommand = new OleDbDataAdapter(myCmd);
+				myCommand.Fill(returnDataSet, tableName);
+				myCommand.Dispose();
+			}
+			finally
+			{
+				objConn.Close();
+			}
 			return returnDataSet;
 		}
 
@@ -360,8 +388,14 @@ namespace OffLineUpdate
 			// The page index is 1-based. For example, pageSize 20 and page 3 skip 20*(3-1)=40 rows
 			// and load at most 20. Page 0 gives a negative start record, which Fill rejects with
 			// ArgumentException.
-			myCommand.Fill(returnDataSet, (pageSize * (currentPageIndex - 1)), pageSize, tableName);
-			objConn.Close();
+			try
+			{
+				myCommand.Fill(returnDataSet, (pageSize * (currentPageIndex - 1)), pageSize, tableName);
+			}
+			finally
+			{
+				objConn.Close();
+			}
 			return returnDataSet;
 		}
 
@@ -371,16 +405,22 @@ namespace OffLineUpdate
 			objConn.Open();
 			OleDbCommand myCmd = new OleDbCommand(strSql, objConn);
 			OleDbParameter parameter;
-			foreach (IDataParameter d_parameter in paramesters)
+			try
 			{
-				parameter = (OleDbParameter)d_parameter;
-				myCmd.Parameters.Add(parameter);
+				foreach (IDataParameter d_parameter in paramesters)
+				{
+					parameter = (OleDbParameter)d_parameter;
+					myCmd.Parameters.Add(parameter);
+				}
+				OleDbDataAdapter myCommand = new OleDbDataAdapter(myCmd);
+				// Same paging as above: pageSize 10 and page 1 start at record 0.
+				myCommand.Fill(returnDataSet, (pageSize * (currentPageIndex - 1)), pageSize, tableName);
+				myCommand.Dispose();
 			}
-			OleDbDataAdapter myCommand = new OleDbDataAdapter(myCmd);
-			// Same paging as above: pageSize 10 and page 1 start at record 0.
-			myCommand.Fill(returnDataSet, (pageSize * (currentPageIndex - 1)), pageSize, tableName);
-			objConn.Close();
-			myCommand.Dispose();
+			finally
+			{
+				objConn.Close();
+			}
 			return returnDataSet;
 		}
 
@@ -395,8 +435,16 @@ namespace OffLineUpdate
 			// storeName is executed as a saved query, which is how Jet exposes stored procedures
 			// through OleDb.
 			myComm.CommandType = CommandType.StoredProcedure;
-			OleDbDataReader myReader = myComm.ExecuteReader();
-			return myReader;
+			try
+			{
+				OleDbDataReader myReader = myComm.ExecuteReader();
+				return myReader;
+			}
+			catch
+			{
+				objConn.Close();
+				throw;
+			}
 		}
 
 		protected OleDbDataReader RunDataReader(string storeName, IDataParameter[] parameters)
@@ -405,13 +453,21 @@ namespace OffLineUpdate
 			OleDbCommand myComm = new OleDbCommand(storeName, objConn);
 			myComm.CommandType = CommandType.StoredProcedure;
 			OleDbParameter parameter;
-			foreach (IDataParameter d_parameter in parameters)
+			try
 			{
-				parameter = (OleDbParameter)d_parameter;
-				myComm.Parameters.Add(parameter);
+				foreach (IDataParameter d_parameter in parameters)
+				{
+					parameter = (OleDbParameter)d_parameter;
+					myComm.Parameters.Add(parameter);
+				}
+				OleDbDataReader myReader = myComm.ExecuteReader();
+				return myReader;
 			}
-			OleDbDataReader myReader = myComm.ExecuteReader();
-			return myReader;
+			catch
+			{
+				objConn.Close();
+				throw;
+			}
 		}
 
 		protected int Run(string storeName)
@@ -420,8 +476,14 @@ namespace OffLineUpdate
 			objConn.Open();
 			OleDbCommand myComm = new OleDbCommand(storeName, objConn);
 			myComm.CommandType = CommandType.StoredProcedure;
-			count = myComm.ExecuteNonQuery();
-			objConn.Close();
+			try
+			{
+				count = myComm.ExecuteNonQuery();
+			}
+			finally
+			{
+				objConn.Close();
+			}
 			return count;
 		}
 
@@ -432,14 +494,20 @@ namespace OffLineUpdate
 			OleDbCommand myComm = new OleDbCommand(storeName, objConn);
 			myComm.CommandType = CommandType.StoredProcedure;
 			OleDbParameter parameter;
-			foreach (IDataParameter d_parameter in parameters)
+			try
 			{
-				parameter = (OleDbParameter)d_parameter;
-				myComm.Parameters.Add(parameter);
-			}
+				foreach (IDataParameter d_parameter in parameters)
+				{
+					parameter = (OleDbParameter)d_parameter;
+					myComm.Parameters.Add(parameter);
+				}
 
-			count = myComm.ExecuteNonQuery();
-			objConn.Close();
+				count = myComm.ExecuteNonQuery();
+			}
+			finally
+			{
+				objConn.Close();
+			}
 			return count;
 		}
 
@@ -451,8 +519,14 @@ namespace OffLineUpdate
 			myComm.CommandType = CommandType.StoredProcedure;
 			// Same Int32 cast rule as RunSqlExcuteScalar, here applied to the procedure's first
 			// column.
-			count = (int)myComm.ExecuteScalar();
-			objConn.Close();
+			try
+			{
+				count = (int)myComm.ExecuteScalar();
+			}
+			finally
+			{
+				objConn.Close();
+			}
 			return count;
 		}
 
@@ -463,14 +537,20 @@ namespace OffLineUpdate
 			OleDbCommand myComm = new OleDbCommand(storeName, objConn);
 			myComm.CommandType = CommandType.StoredProcedure;
 			OleDbParameter parameter;
-			foreach (IDataParameter d_parameter in parameters)
+			try
 			{
-				parameter = (OleDbParameter)d_parameter;
-				myComm.Parameters.Add(parameter);
-			}
+				foreach (IDataParameter d_parameter in parameters)
+				{
+					parameter = (OleDbParameter)d_parameter;
+					myComm.Parameters.Add(parameter);
+				}
 
-			count = (int)myComm.ExecuteScalar();
-			objConn.Close();
+				count = (int)myComm.ExecuteScalar();
+			}
+			finally
+			{
+				objConn.Close();
+			}
 			return count;
 		}
 
@@ -481,8 +561,14 @@ namespace OffLineUpdate
 			OleDbCommand myComm = new OleDbCommand(storeName, objConn);
 			myComm.CommandType = CommandType.StoredProcedure;
 			OleDbDataAdapter myCommand = new OleDbDataAdapter(myComm);
-			myCommand.Fill(myDataSet, tableName);
-			objConn.Close();
+			try
+			{
+				myCommand.Fill(myDataSet, tableName);
+			}
+			finally
+			{
+				objConn.Close();
+			}
 			return myDataSet;
 		}
 
@@ -493,14 +579,20 @@ namespace OffLineUpdate
 			OleDbCommand myComm = new OleDbCommand(storeName, objConn);
 			myComm.CommandType = CommandType.StoredProcedure;
 			OleDbParameter parameter;
-			foreach (IDataParameter d_parameter in parameters)
+			try
 			{
-				parameter = (OleDbParameter)d_parameter;
-				myComm.Parameters.Add(parameter);
+				foreach (IDataParameter d_parameter in parameters)
+				{
+					parameter = (OleDbParameter)d_parameter;
+					myComm.Parameters.Add(parameter);
+				}
+				OleDbDataAdapter myCommand = new OleDbDataAdapter(myComm);
+				myCommand.Fill(myDataSet, tableName);
 			}
-			OleDbDataAdapter myCommand = new OleDbDataAdapter(myComm);
-			myCommand.Fill(myDataSet, tableName);
-			objConn.Close();
+			finally
+			{
+				objConn.Close();
+			}
 			return myDataSet;
 		}
 

@@ -28,11 +28,20 @@ namespace updateDataBase
         protected OleDbDataReader RunOleDbDataReader(string strSql)
         {
             // The connection is left open because the reader still needs it. The caller must close
-            // the reader and the connection before this object is used again.
+            // the reader and the connection before this object is used again; a failed query
+            // hands back no reader, so the connection is closed here.
             OleDbCommand cmd = new OleDbCommand(strSql, objConn);
             objConn.Open();
-            OleDbDataReader dr = cmd.ExecuteReader();
-            return dr;
+            try
+            {
+                OleDbDataReader dr = cmd.ExecuteReader();
+                return dr;
+            }
+            catch
+            {
+                objConn.Close();
+                throw;
+            }
         }
 
         /// <summary>
@@ -49,12 +58,20 @@ namespace updateDataBase
             OleDbCommand cmd = new OleDbCommand(strSql, objConn);
 
             objConn.Open();
-            foreach (OleDbParameter parameter in parameters)
+            try
             {
-                cmd.Parameters.Add(parameter);
+                foreach (OleDbParameter parameter in parameters)
+                {
+                    cmd.Parameters.Add(parameter);
+                }
+                objReader = cmd.ExecuteReader();
+                return objReader;
             }
-            objReader = cmd.ExecuteReader();
-            return objReader;
+            catch
+            {
+                objConn.Close();
+                throw;
+            }
         }
 
         /// <summary>
@@ -347,9 +364,15 @@ namespace updateDataBase
             OleDbCommand objectCommand = new OleDbCommand(strSql, objConn);
             OleDbDataAdapter objectDataAdapter = new OleDbDataAdapter(objectCommand);
             // Fill would open a closed connection by itself. Here it is opened beforehand, so it
-            // must be closed explicitly. An exception inside Fill skips the Close call.
-            objectDataAdapter.Fill(objectDataSet, tableName);
-            objConn.Close();
+            // must be closed explicitly, also when Fill throws.
+            try
+            {
+                objectDataAdapter.Fill(objectDataSet, tableName);
+            }
+            finally
+            {
+                objConn.Close();
+            }
             return objectDataSet;
             
         }
@@ -365,14 +388,20 @@ namespace updateDataBase
             DataSet objectDataSet = new DataSet();
             objConn.Open();
             OleDbCommand objectCommand = new OleDbCommand(strSql, objConn);
-            foreach (OleDbParameter parameter in parameters)
+            try
             {
-                objectCommand.Parameters.Add(parameter);
+                foreach (OleDbParameter parameter in parameters)
+                {
+                    objectCommand.Parameters.Add(parameter);
+                }
+                OleDbDataAdapter objectDataAdapter = new OleDbDataAdapter(objectCommand);
+                objectDataAdapter.Fill(objectDataSet, tableName);
+                objectDataAdapter.Dispose();
             }
-            OleDbDataAdapter objectDataAdapter = new OleDbDataAdapter(objectCommand);
-            objectDataAdapter.Fill(objectDataSet, tableName);
-            objConn.Close();
-            objectDataAdapter.Dispose();
+            finally
+            {
+                objConn.Close();
+            }
             return objectDataSet;
         }
 
@@ -393,8 +422,14 @@ namespace updateDataBase
             // The start record is pageSize * (currentPageIndex - 1), so the page index starts at
             // 1. For example, page 3 with 20 per page skips 40 rows and takes 20. A page index of
             // 0 gives a negative start, and Fill rejects that.
-            objectDataAdapter.Fill(objectDataSet, pageSize * (currentPageIndex - 1), pageSize, tableName);
-            objConn.Close();
+            try
+            {
+                objectDataAdapter.Fill(objectDataSet, pageSize * (currentPageIndex - 1), pageSize, tableName);
+            }
+            finally
+            {
+                objConn.Close();
+            }
             return objectDataSet;
         }
 
@@ -411,15 +446,21 @@ namespace updateDataBase
             DataSet objectDataSet = new DataSet();
             objConn.Open();
             OleDbCommand objectCommand = new OleDbCommand(strSql, objConn);
-            foreach (OleDbParameter parameter in paramesters)
+            try
             {
-                objectCommand.Parameters.Add(parameter);
+                foreach (OleDbParameter parameter in paramesters)
+                {
+                    objectCommand.Parameters.Add(parameter);
+                }
+                OleDbDataAdapter objectDataAdapter = new OleDbDataAdapter(objectCommand);
+                // Same 1-based paging as above: page 1 starts at row 0.
+                objectDataAdapter.Fill(objectDataSet, pageSize * (currentPageIndex - 1), pageSize, tableName);
+                objectDataAdapter.Dispose();
             }
-            OleDbDataAdapter objectDataAdapter = new OleDbDataAdapter(objectCommand);
-            // Same 1-based paging as above: page 1 starts at row 0.
-            objectDataAdapter.Fill(objectDataSet, pageSize * (currentPageIndex - 1), pageSize, tableName);
-            objConn.Close();
-            objectDataAdapter.Dispose();
+            finally
+            {
+                objConn.Close();
+            }
             return objectDataSet;
         }
 
@@ -441,8 +482,16 @@ namespace updateDataBase
             // Jet.
             cmd.CommandType = CommandType.StoredProcedure;
             // The connection is left open for the reader, and the caller closes it.
-            OleDbDataReader objReader = cmd.ExecuteReader();
-            return objReader;
+            try
+            {
+                OleDbDataReader objReader = cmd.ExecuteReader();
+                return objReader;
+            }
+            catch
+            {
+                objConn.Close();
+                throw;
+            }
         }
 
         /// <summary>
@@ -456,12 +505,20 @@ namespace updateDataBase
             objConn.Open();
             OleDbCommand cmd = new OleDbCommand(storeName, objConn);
             cmd.CommandType = CommandType.StoredProcedure;
-            foreach (OleDbParameter parameter in parameters)
+            try
             {
-                cmd.Parameters.Add(parameter);
+                foreach (OleDbParameter parameter in parameters)
+                {
+                    cmd.Parameters.Add(parameter);
+                }
+                OleDbDataReader objReader = cmd.ExecuteReader();
+                return objReader;
             }
-            OleDbDataReader objReader = cmd.ExecuteReader();
-            return objReader;
+            catch
+            {
+                objConn.Close();
+                throw;
+            }
         }
 
         /// <summary>
@@ -474,8 +531,14 @@ namespace updateDataBase
             objConn.Open();
             OleDbCommand cmd = new OleDbCommand(storeName, objConn);
             cmd.CommandType = CommandType.StoredProcedure;
-            num = cmd.ExecuteNonQuery();
-            objConn.Close();
+            try
+            {
+                num = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                objConn.Close();
+            }
             return num;
         }
 
@@ -491,12 +554,18 @@ namespace updateDataBase
             objConn.Open();
             OleDbCommand cmd = new OleDbCommand(storeName, objConn);
             cmd.CommandType = CommandType.StoredProcedure;
-            foreach (OleDbParameter parameter in parameters)
+            try
             {
-                cmd.Parameters.Add(parameter);
+                foreach (OleDbParameter parameter in parameters)
+                {
+                    cmd.Parameters.Add(parameter);
+                }
+                num = cmd.ExecuteNonQuery();
             }
-            num = cmd.ExecuteNonQuery();
-            objConn.Close();
+            finally
+            {
+                objConn.Close();
+            }
             return num;
         }
 
@@ -510,10 +579,16 @@ namespace updateDataBase
             objConn.Open();
             OleDbCommand cmd = new OleDbCommand(storeName, objConn);
             cmd.CommandType = CommandType.StoredProcedure;
-            // No try/finally here: if the cast or the execution throws, the connection stays open
-            // and later calls on this object fail when they try to open it.
-            num = (int)cmd.ExecuteScalar();
-            objConn.Close();
+            // If the cast or the execution throws, the connection is still closed, so later calls
+            // on this object can open it.
+            try
+            {
+                num = (int)cmd.ExecuteScalar();
+            }
+            finally
+            {
+                objConn.Close();
+            }
             return num;
         }
 
@@ -529,12 +604,18 @@ namespace updateDataBase
             objConn.Open();
             OleDbCommand cmd = new OleDbCommand(storeName, objConn);
             cmd.CommandType = CommandType.StoredProcedure;
-            foreach (OleDbParameter parameter in parameters)
+            try
             {
-                cmd.Parameters.Add(parameter);
+                foreach (OleDbParameter parameter in parameters)
+                {
+                    cmd.Parameters.Add(parameter);
+                }
+                num = (int)cmd.ExecuteScalar();
             }
-            num = (int)cmd.ExecuteScalar();
-            objConn.Close();
+            finally
+            {
+                objConn.Close();
+            }
             return num;
         }
 
@@ -551,9 +632,14 @@ namespace updateDataBase
             OleDbCommand objectCommand = new OleDbCommand(storeName, objConn);
             objectCommand.CommandType = CommandType.StoredProcedure;
             OleDbDataAdapter objectDataAdapter = new OleDbDataAdapter(objectCommand);
-            objectDataAdapter.Fill(objectDataSet, tableName);
-
-            objConn.Close();
+            try
+            {
+                objectDataAdapter.Fill(objectDataSet, tableName);
+            }
+            finally
+            {
+                objConn.Close();
+            }
             return objectDataSet;
         }
 
@@ -570,14 +656,19 @@ namespace updateDataBase
             objConn.Open();
             OleDbCommand objectCommand = new OleDbCommand(storeName, objConn);
             objectCommand.CommandType = CommandType.StoredProcedure;
-            foreach (OleDbParameter parameter in parameters)
+            try
             {
-                objectCommand.Parameters.Add(parameter);
+                foreach (OleDbParameter parameter in parameters)
+                {
+                    objectCommand.Parameters.Add(parameter);
+                }
+                OleDbDataAdapter objectDataAdapter = new OleDbDataAdapter(objectCommand);
+                objectDataAdapter.Fill(objectDataSet, tableName);
             }
-            OleDbDataAdapter objectDataAdapter = new OleDbDataAdapter(objectCommand);
-            objectDataAdapter.Fill(objectDataSet, tableName);
-
-            objConn.Close();
+            finally
+            {
+                objConn.Close();
+            }
             return objectDataSet;
         }
         #endregion
