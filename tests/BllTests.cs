@@ -53,12 +53,24 @@ namespace Tests
             Assert.Equal("", new clsSignVal1().checkSign(sqlf, Path.Combine(dir, "qqslist.xml"), "100001", Path.Combine(dir, "data"), package, "张三").Trim());
             Assert.Contains("案卷中不包含请求书", new clsSignVal1().checkSign(Case(2, "100003"), Path.Combine(dir, "qqslist.xml"), "100001", Path.Combine(dir, "data"), package, "张三"));
 
+            // 请求书里没有申请人的用户代码：报告一次，其余检查照常进行
+            string form = Path.Combine(dir, "data", "cases", "a", "110101.xml");
+            File.WriteAllText(form, File.ReadAllText(form).Replace("<用户代码>100001</用户代码>", ""));
+            string noCode = new clsSignVal1().checkSign(sqlf, Path.Combine(dir, "qqslist.xml"), "100001", Path.Combine(dir, "data"), package, "张三");
+            Assert.Contains("用户注册代码和证书代码不一致", noCode);
+            Assert.DoesNotContain("验证签名失败", noCode);
+
             string claims = Path.Combine(package, "100001", "100001.xml");
             File.WriteAllText(claims, File.ReadAllText(claims).Replace("可折叠。", "可折叠"));
             Directory.Delete(Path.Combine(package, "100002"), true);
             string result = new clsSignVal1().checkSign(sqlf, Path.Combine(dir, "qqslist.xml"), "100001", Path.Combine(dir, "data"), package, "张三");
             Assert.Contains("第2段要以句号结尾", result);
             Assert.Contains("案卷包内容和list文件内容不一致", result);
+
+            // 纸件转电子的案卷：权利要求没有权项号
+            File.WriteAllText(claims, File.ReadAllText(claims).Replace("<claim num=\"1\">", "<claim>"));
+            sqlf.AJ.ANJUANLX = EmAJLX.ZJWJ;
+            Assert.Contains("没有权项号", new clsSignVal1().checkSign(sqlf, Path.Combine(dir, "qqslist.xml"), "100001", Path.Combine(dir, "data"), package, "张三"));
         }
 
         [Fact]
@@ -117,7 +129,9 @@ namespace Tests
         {
             string xml = Path.Combine(dir, "Position.xml");
             Form form = new Form { StartPosition = FormStartPosition.Manual, Left = 10, Top = 20, Width = 300, Height = 200 };
-            new PositionXML(xml).LoadSize(form, "frmMain");
+            PositionXML positions = new PositionXML(xml);
+            positions.LoadSize(form, "frmMain");
+            positions.SaveNewPosition(positions.GetSuitNode("frmMain"), form);
             Form restored = new Form { StartPosition = FormStartPosition.Manual };
             new PositionXML(xml).LoadSize(restored, "frmMain");
             Assert.Equal(new[] { 10, 20, 300, 200 }, new[] { restored.Left, restored.Top, restored.Width, restored.Height });

@@ -109,12 +109,12 @@ namespace BLL
                 switch (dbtype.ToLower())
                 {
                     case "sql2005":
-                        strDSN = "Provider=SQLOLEDB.1;data source=" + dbServer + ";initial catalog =" + dbName + ";user id=" + userId + ";password =" + pwd;
+                        strDSN = "Driver={SQL Server};Server=" + dbServer + ";Database=" + dbName + ";Uid=" + userId + ";Pwd=" + pwd;
                         break;
                     case "oracle":
-                        strDSN = @"Provider=OraOLEDB.Oracle.1;Persist Security Info=False;User ID="
-                            + userId + ";password="
-                            + pwd + ";Data Source="
+                        strDSN = @"Driver={Microsoft ODBC for Oracle};Uid="
+                            + userId + ";Pwd="
+                            + pwd + ";Server="
                             + dbServer + "";
                         break;
                     case "mysql":

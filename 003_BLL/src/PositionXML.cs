@@ -144,7 +144,6 @@ namespace BLL
                 Utility.LogHelper.BusinessError("操作失败-----------", ex);
                 throw (ex);
             }
-            xmlDoc = null;
         }
     }
 }

@@ -212,6 +212,10 @@ namespace BLL
                     }
                     //验证图片是否是单一的图片
                     msg = checkPictureOnlyZj(curSQLF, listPath);
+                    if (msg != "")
+                    {
+                        result = result + System.Environment.NewLine + msg;
+                    }
                 }
                 //验证请求书和对应的查验业务类型和证书常用名
                 msg = checkCertName(curSQLF.AJ.ANJUANBH, curSQLF.AJ.ANJUANMC, DataPath, qqsList, listPath, curCertName);
@@ -338,9 +342,9 @@ namespace BLL
                         if (tempNode == null)
                         {
                             totalMeg = totalMeg + System.Environment.NewLine + "该案卷的用户注册代码和证书代码不一致或注册用户不是代表人，请更正后再签名发送";
+                            // A missing node is reported once; the remaining checks of checkSign go on.
+                            return "";
                         }
-                        // If the node is missing a message was added, but reading InnerText on
-                        // null then throws, which ends the check through the caller's catch.
                         CodeZhengshu = tempNode.InnerText;
                     }
                     if (Bgdm == "101001")//无效请求书中的注册代码在“无效宣告请求人/申请人/用户代码”节点
@@ -349,6 +353,7 @@ namespace BLL
                         if (tempNode == null)
                         {
                             totalMeg = totalMeg + System.Environment.NewLine + "该案卷的用户注册代码和证书代码不一致或注册用户不是代表人，请更正后再签名发送";
+                            return "";
                         }
                         CodeZhengshu = tempNode.InnerText;
                     }
@@ -393,6 +398,7 @@ namespace BLL
                     if (tempNode == null)
                     {
                         totalMeg = totalMeg + System.Environment.NewLine + "该案卷的用户注册代码和证书代码不一致或注册用户不是代表人，请更正后再签名发送";
+                        return "";
                     }
                     CodeZhengshu = tempNode.InnerText;
                 }
@@ -406,6 +412,7 @@ namespace BLL
                     if (tempNode == null)
                     {
                         totalMeg = totalMeg + System.Environment.NewLine + "该案卷的用户注册代码和证书代码不一致或注册用户不是代表人，请更正后再签名发送";
+                        return "";
                     }
                     CodeZhengshu = tempNode.InnerText;
                 }
