@@ -77,6 +77,11 @@ namespace Tests
         {
             dockcontrol dock = Shown(new dockcontrol { AddFileMenu = true });
             dock.MenuList = new[] { "权利要求书", "说明书" };
+            // 每次重绘都重建下拉菜单：工具栏管理器的项不随之增加
+            DevExpress.XtraBars.BarManager manager = (DevExpress.XtraBars.BarManager)typeof(dockcontrol).GetField("bmMainBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dock);
+            int items = manager.Items.Count;
+            dock.Refresh();
+            Assert.Equal(items, manager.Items.Count);
             ToolStripSplitButton add = (ToolStripSplitButton)Item(dock, "增加");
             Assert.Equal(new[] { "权利要求书", "说明书", "", "文件..." }, add.DropDown.Items.Cast<ToolStripItem>().Select(i => i is ToolStripSeparator ? "" : i.Text).ToArray());
             string menu = null;

@@ -165,13 +165,15 @@ namespace Tests
             File.WriteAllText(Path.Combine(dir, "broken.xml"), "<r><n>1</n>");
             string msg;
 
-            Assert.True(new SchemaClass().CheckArchXMLContent(Path.Combine(dir, "ok.xml"), xsd, out msg));
-            Assert.Equal("", msg);
-            Assert.False(new SchemaClass().CheckArchXMLContent(Path.Combine(dir, "bad.xml"), xsd, out msg));
+            SchemaClass schema = new SchemaClass();
+            Assert.False(schema.CheckArchXMLContent(Path.Combine(dir, "bad.xml"), xsd, out msg));
             Assert.Contains("错误1", msg);
             Assert.Contains("错误2", msg);
-            Assert.False(new SchemaClass().CheckArchXMLContent(Path.Combine(dir, "broken.xml"), xsd, out msg));
-            Assert.Contains("错误1", msg);
+            // 同一实例再检查一个正确的文件：不带上一次的错误
+            Assert.True(schema.CheckArchXMLContent(Path.Combine(dir, "ok.xml"), xsd, out msg));
+            Assert.Equal("", msg);
+            Assert.False(schema.CheckArchXMLContent(Path.Combine(dir, "broken.xml"), xsd, out msg));
+            Assert.StartsWith("错误1", msg);
         }
 
         [Fact]

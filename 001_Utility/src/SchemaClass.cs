@@ -14,7 +14,8 @@ namespace Utility
 		{
 			SAXXMLReader40		pReader;
 			XMLSchemaCache40	pSchemaCache;
-			
+			// Each check starts afresh, so a reused instance reports only this file's errors.
+			errorMesage = ""; index = 1; bResult = true;
 			pReader		= new SAXXMLReader40Class();
 			pSchemaCache	= new XMLSchemaCache40Class();
 

@@ -40,6 +40,7 @@ namespace DevExpress.XtraBars
         private readonly RepositoryItemCollection repositoryItems = new RepositoryItemCollection();
 
         public BarManager() { items = new BarItemsCollection(this); }
+        public BarManager(IContainer container) : this() { container.Add(this); }
 
         public BarsCollection Bars { get { return bars; } }
         public DockControlsCollection DockControls { get { return dockControls; } }
@@ -481,9 +482,12 @@ namespace DevExpress.XtraBars
         public string Name { get; set; }
         public ContextMenuStrip Menu { get { return menu; } }
 
-        public BarItemLink AddItem(BarItem item) { return item.AddLink(menu, true, 0); }
+        private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
+        public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
 
-        public void ClearLinks() { menu.Items.Clear(); }
+        public BarItemLink AddItem(BarItem item) { BarItemLink link = item.AddLink(menu, true, 0); itemLinks.Add(link); return link; }
+
+        public void ClearLinks() { menu.Items.Clear(); itemLinks.Clear(); }
 
         public void BeginInit() { }
         public void EndInit() { }

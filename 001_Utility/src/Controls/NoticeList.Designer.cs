@@ -29,7 +29,8 @@ namespace Utility.Controls
         private void InitializeComponent()
         {
             this.repositoryItemButtonEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
-            this.bmMainBar = new DevExpress.XtraBars.BarManager();
+            this.components = new System.ComponentModel.Container();
+            this.bmMainBar = new DevExpress.XtraBars.BarManager(this.components);
             this.bar1 = new DevExpress.XtraBars.Bar();
             this.beiSQH = new DevExpress.XtraBars.BarEditItem();
             this.ricbSQH = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();

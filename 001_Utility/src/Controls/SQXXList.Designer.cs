@@ -10,7 +10,8 @@ namespace Utility.Controls {
         }
 
         private void InitializeComponent() {
-            this.bmMainBar = new DevExpress.XtraBars.BarManager();
+            this.components = new System.ComponentModel.Container();
+            this.bmMainBar = new DevExpress.XtraBars.BarManager(this.components);
             this.bar1 = new DevExpress.XtraBars.Bar();
             this.beiSQLX = new DevExpress.XtraBars.BarEditItem();
             this.ricbSQLX = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();

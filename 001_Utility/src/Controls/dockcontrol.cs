@@ -197,7 +197,7 @@ namespace Utility.Controls
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(dockcontrol));
-			this.bmMainBar = new DevExpress.XtraBars.BarManager();
+			this.bmMainBar = new DevExpress.XtraBars.BarManager(this.components);
 			this.bar1 = new DevExpress.XtraBars.Bar();
 			this.iAdd = new DevExpress.XtraBars.BarButtonItem();
 			this.popupMenu1 = new DevExpress.XtraBars.PopupMenu();
@@ -421,13 +421,15 @@ namespace Utility.Controls
 
 		/// <summary>
 		/// This runs on every paint, so the drop-down is cleared first and then rebuilt from
-		/// MenuList and AddFileMenu. Without ClearLinks the entries would pile up on each repaint.
+		/// MenuList and AddFileMenu. The items of the old entries leave the bar manager too, so
+		/// neither the entries nor the manager's items pile up on each repaint.
 		/// </summary>
 		private void dockcontrol_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			if(this.showAddNewMenu)
 			{
 				iAdd.ButtonStyle = BarButtonStyle.DropDown;
+				foreach(DevExpress.XtraBars.BarItemLink link in this.popupMenu1.ItemLinks) this.bmMainBar.Items.Remove(link.Item);
 				this.popupMenu1.ClearLinks();
 				if(this.menuList!=null)
 				{

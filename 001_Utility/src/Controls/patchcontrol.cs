@@ -313,8 +313,8 @@ namespace Utility.Controls
 
 
 		/// <summary>
-		/// The components container owns the image lists created with it, so disposing it releases
-		/// them.
+		/// The components container owns the image lists and the bar manager created with it, so
+		/// disposing it releases them.
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
@@ -338,7 +338,7 @@ namespace Utility.Controls
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(patchcontrol));
-			this.bmMainBar = new DevExpress.XtraBars.BarManager();
+			this.bmMainBar = new DevExpress.XtraBars.BarManager(this.components);
 			this.bar1 = new DevExpress.XtraBars.Bar();
 			this.bbiReply = new DevExpress.XtraBars.BarButtonItem();
 			this.bbiPatch = new DevExpress.XtraBars.BarButtonItem();
