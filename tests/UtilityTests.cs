@@ -34,12 +34,14 @@ namespace Tests
                 zip.ZipCompletedProcess += e => completed++;
                 zip.ZipCanceledProcess += e => canceled++;
                 Assert.True(zip.ZipPath(src, Path.Combine(dir, "a.zip")));
+                // 同一实例再压缩到一个建不成的文件（已是目录）：取消，而不是完成
+                Assert.ThrowsAny<Exception>(() => zip.ZipPath(src, Path.Combine(dir, "src")));
             }
             Assert.Equal(2, before);
             Assert.Equal(4, progress);
             Assert.Equal(2, complete);
             Assert.Equal(1, completed);
-            Assert.Equal(0, canceled);
+            Assert.Equal(1, canceled);
 
             Assert.True(new ZipClass().UnZip(Path.Combine(dir, "a.zip"), Path.Combine(dir, "out") + "/"));
             Assert.Equal(2500, File.ReadAllText(Path.Combine(dir, "out", "a.txt")).Length);
@@ -62,7 +64,7 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(dir, "out"));
             ZipClass zip = new ZipClass();
 
-            zip.UnZip(zipPath, Path.Combine(dir, "out") + "/");
+            Assert.False(zip.UnZip(zipPath, Path.Combine(dir, "out") + "/"));
 
             Assert.False(File.Exists(Path.Combine(dir, "escaped.txt")));
             Assert.True(File.Exists(Path.Combine(dir, "out", "good.txt")));
@@ -128,6 +130,14 @@ namespace Tests
             Assert.Equal("db", File.ReadAllText(Path.Combine(target, "data", "cpms.mdb")));
             Assert.False(File.Exists(Path.Combine(target, "data", "old.mdb")));
             Assert.Equal("<x/>", File.ReadAllText(Path.Combine(target, "cases", "x", "100001.xml")));
+
+            // 解压到目标目录失败（cases 处是一个文件）：原来的 data 还在
+            string blocked = Path.Combine(dir, "blocked");
+            Directory.CreateDirectory(Path.Combine(blocked, "data"));
+            File.WriteAllText(Path.Combine(blocked, "data", "old.mdb"), "old");
+            File.WriteAllText(Path.Combine(blocked, "cases"), "");
+            Assert.NotEqual("", clsBackUp.restoreData(blocked + "/", backup));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(blocked, "data", "old.mdb")));
 
             new ZipClass().ZipPath(Tree(dir), Path.Combine(dir, "other.zip"));
             Assert.Equal("选择的文件不是CPC备份文件！", clsBackUp.restoreData(target + "/", Path.Combine(dir, "other.zip")));

@@ -181,8 +181,8 @@ namespace Utility
                     if (hasExc) continue;                
 
                     // The archive folder mirrors the file's place under the root; root files get
-                    // "" and sit at the top of the zip.
-                    string r = GetRelativePath(DirectoryName, fd);
+                    // "" and sit at the top of the zip. The root is taken as a full path, like fd.
+                    string r = GetRelativePath(di.FullName, fd);
                     AddFile(fn, r);
                 }
             }

@@ -206,6 +206,9 @@ namespace Utility
                 desc = "创建目录失败，" + ex.ToString();
                 return false;
             }
+            // A stream of an earlier run must not count as this run's: if the output file cannot
+            // be created, the finally block finds no stream and raises the canceled event.
+            zos = null;
             try
             {
                 // The output file is created or overwritten here; from this point the finally
@@ -434,76 +437,89 @@ namespace Utility
             ZipInputStream s = new ZipInputStream(File.OpenRead(sZipFileName));
             ZipEntry theEntry;
 
-            while ((theEntry = s.GetNextEntry()) != null)
+            try
             {
-                // The extraction root is the directory part of unZipPath, so unZipPath is expected
-                // to end with a separator; without one its last segment is treated as a file name.
-                string directoryName = Path.GetDirectoryName(unZipPath);
-                string fileName = Path.GetFileName(theEntry.Name);
+                while ((theEntry = s.GetNextEntry()) != null)
+                {
+                    // The extraction root is the directory part of unZipPath, so unZipPath is expected
+                    // to end with a separator; without one its last segment is treated as a file name.
+                    string directoryName = Path.GetDirectoryName(unZipPath);
+                    string fileName = Path.GetFileName(theEntry.Name);
 
-                //生成解压目录
-                try
-                {
-                    Directory.CreateDirectory(directoryName);
-                }
-                catch (Exception ex)
-                {
-                    LogHelper.BusinessError("操作失败-----------", ex);
-                    code = "0002";
-                    desc = "解压文件失败"+ex.ToString();
-                    return false;
-                }
-
-                // Entries with no file name are directory entries and produce no file; their
-                // folders are created only when a file inside them is extracted.
-                if (fileName != String.Empty)
-                {
-                    // Entries whose full path would resolve outside the extraction root are logged
-                    // and skipped, and the remaining entries are still processed.
-                    if (!IsInsideFolder(directoryName, unZipPath + theEntry.Name))
+                    //生成解压目录
+                    try
                     {
-                        LogHelper.BusinessError("操作失败-----------", new IOException("Invalid entry path: " + theEntry.Name));
+                        Directory.CreateDirectory(directoryName);
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.BusinessError("操作失败-----------", ex);
                         code = "0002";
-                        desc = "解压文件失败" + theEntry.Name;
-                        continue;
+                        desc = "解压文件失败"+ex.ToString();
+                        return false;
                     }
-                    Directory.CreateDirectory(Path.GetDirectoryName(unZipPath + theEntry.Name));
-                    //生成解压文件
-                    FileStream streamWriter = File.Create(unZipPath + theEntry.Name);
 
-                    int size = 2048;
-                    byte[] data = new byte[2048];
-                    while (true)
+                    // Entries with no file name are directory entries and produce no file; their
+                    // folders are created only when a file inside them is extracted.
+                    if (fileName != String.Empty)
                     {
-                        size = s.Read(data, 0, data.Length);
-                        if (size > 0)
+                        // Entries whose full path would resolve outside the extraction root are logged
+                        // and skipped, and the remaining entries are still processed.
+                        if (!IsInsideFolder(directoryName, unZipPath + theEntry.Name))
                         {
-                            try
+                            LogHelper.BusinessError("操作失败-----------", new IOException("Invalid entry path: " + theEntry.Name));
+                            code = "0002";
+                            desc = "解压文件失败" + theEntry.Name;
+                            continue;
+                        }
+                        Directory.CreateDirectory(Path.GetDirectoryName(unZipPath + theEntry.Name));
+                        //生成解压文件
+                        FileStream streamWriter = File.Create(unZipPath + theEntry.Name);
+                        try
+                        {
+                            int size = 2048;
+                            byte[] data = new byte[2048];
+                            while (true)
                             {
-                                streamWriter.Write(data, 0, size);
-                            }
-                            catch (Exception ex)
-                            {
-                                // A write failure is recorded and the read loop continues, so the
-                                // rest of the entry is still consumed from the archive stream.
-                                LogHelper.BusinessError("操作失败-----------", ex);
-                                code = "0002";
-                                desc = "解压文件失败" + ex.ToString();
+                                size = s.Read(data, 0, data.Length);
+                                if (size > 0)
+                                {
+                                    try
+                                    {
+                                        streamWriter.Write(data, 0, size);
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        // A write failure is recorded and the read loop continues, so the
+                                        // rest of the entry is still consumed from the archive stream.
+                                        LogHelper.BusinessError("操作失败-----------", ex);
+                                        code = "0002";
+                                        desc = "解压文件失败" + ex.ToString();
+                                    }
+                                }
+                                else
+                                {
+                                    break;
+                                }
                             }
                         }
-                        else
+                        finally
                         {
-                            break;
+                            // Closed also when reading the entry throws, so the file is not left locked.
+                            streamWriter.Close();
                         }
                     }
-                    streamWriter.Close();
                 }
             }
-            s.Close();
+            finally
+            {
+                // The archive is closed on every way out, an early return or an exception too.
+                s.Close();
+            }
 
-            // Returns true even when entries were skipped or writes failed; those cases are
-            // reported only through desc.
-            return true;
+            // Entries that were skipped or whose writes failed make the result false; desc tells
+            // which.
+            return code == "";
         }
 
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Ionic.Zip;
 
@@ -109,15 +110,36 @@ namespace Utility
                     }
 
                     DirectoryInfo descDirectory = new DirectoryInfo(DescPath);
-                    // Only the existing data and cases folders are removed before the real
-                    // extraction; other folders under DescPath are left in place.
+                    // Only the existing data and cases folders make way for the real extraction;
+                    // other folders under DescPath are left in place. They are moved aside first and
+                    // removed only once the extraction succeeded, else they are put back.
+                    List<string> oldDirs = new List<string>();
                     foreach (DirectoryInfo directory in descDirectory.GetDirectories())
                     {
                         if (directory.Name.ToLower().Equals("data") || directory.Name.ToLower().Equals("cases"))
-                            directory.Delete(true);
+                        {
+                            oldDirs.Add(directory.FullName);
+                            directory.MoveTo(directory.FullName + ".old");
+                        }
                     }
 
-                    flag = zip.UnZip(SourcPath, DescPath);
+                    flag = false;
+                    try
+                    {
+                        flag = zip.UnZip(SourcPath, DescPath);
+                    }
+                    finally
+                    {
+                        foreach (string oldDir in oldDirs)
+                        {
+                            if (flag) Directory.Delete(oldDir + ".old", true);
+                            else
+                            {
+                                if (Directory.Exists(oldDir)) Directory.Delete(oldDir, true);
+                                Directory.Move(oldDir + ".old", oldDir);
+                            }
+                        }
+                    }
                     // The scratch folder is only removed on this path; the early returns above
                     // leave it behind.
                     Directory.Delete(CpcTemp, true);
