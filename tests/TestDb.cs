@@ -64,6 +64,16 @@ namespace Tests
             }
         }
 
+        /// <summary>每个失败的查询（ExecuteSql 的受保护方法）之后，同一实例的 count 还能再打开连接</summary>
+        public static void EachFailureClosesTheConnection(Func<int> count, params Action[] failing)
+        {
+            foreach (Action query in failing)
+            {
+                Assert.ThrowsAny<Exception>(query);
+                Assert.Equal(0, count());
+            }
+        }
+
         /// <summary>设置（或删除）注册表中客户端数据库的路径 Data</summary>
         public static void SetDataPath(string path)
         {

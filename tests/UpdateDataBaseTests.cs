@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Xunit;
 
@@ -35,17 +34,11 @@ namespace Tests
         {
             public Sql(string db) : base(TestDb.ConnectionString(db)) { }
 
-            /// <summary>每个失败的查询之后，同一实例还能再打开连接</summary>
             public void FailuresCloseTheConnection()
             {
                 const string bad = "SELECT * FROM T_NONE";
-                Action[] failing = { () => RunOleDbDataReader(bad), () => RunSql(bad, "t"), () => RunSql("SELECT * FROM DZSQ_KHD_MOBANPZ", "t", 10, 0),
-                    () => Run(bad), () => RunExecuteScalar(bad), () => Run(bad, "t"), () => RunDataReader(bad) };
-                foreach (Action query in failing)
-                {
-                    Assert.ThrowsAny<Exception>(query);
-                    Assert.Equal(0, RunSqlExcuteScalar("SELECT COUNT(*) FROM DZSQ_KHD_MOBANPZ"));
-                }
+                TestDb.EachFailureClosesTheConnection(() => RunSqlExcuteScalar("SELECT COUNT(*) FROM DZSQ_KHD_MOBANPZ"), () => RunOleDbDataReader(bad), () => RunSql(bad, "t"),
+                    () => RunSql("SELECT * FROM DZSQ_KHD_MOBANPZ", "t", 10, 0), () => Run(bad), () => RunExecuteScalar(bad), () => Run(bad, "t"), () => RunDataReader(bad));
             }
         }
 
