@@ -188,6 +188,10 @@ namespace Tests
             Assert.Equal(@"D:\data\cases\inventions\A1\", ConstClass.Get_Project_FullPath(@"D:\data", EmSQLX.FMSQ, "A1"));
             Assert.Equal("2024-03-15", Common.FormatDate("20240315"));
             Assert.Equal(ConstClass.NO_LIMIT_DATE, Common.FormatDate("2024"));
+            // 需要检查的文件：表格代码与文件名称按位置成对
+            List<string> codes = ConstClass.GetNeedFlieBGDMList(), names = ConstClass.GetNeedFlieWJMCList();
+            Assert.Equal("外观设计简要说明", names[codes.IndexOf("130002")]);
+            Assert.Equal("专利权无效宣告请求书", names[codes.IndexOf("101001")]);
         }
     }
 }

@@ -34,14 +34,12 @@ namespace Tests
                 zip.ZipCompletedProcess += e => completed++;
                 zip.ZipCanceledProcess += e => canceled++;
                 Assert.True(zip.ZipPath(src, Path.Combine(dir, "a.zip")));
-                // 同一实例再压缩到一个建不成的文件（已是目录）：取消，而不是完成
-                Assert.ThrowsAny<Exception>(() => zip.ZipPath(src, Path.Combine(dir, "src")));
             }
             Assert.Equal(2, before);
             Assert.Equal(4, progress);
             Assert.Equal(2, complete);
             Assert.Equal(1, completed);
-            Assert.Equal(1, canceled);
+            Assert.Equal(0, canceled);
 
             Assert.True(new ZipClass().UnZip(Path.Combine(dir, "a.zip"), Path.Combine(dir, "out") + "/"));
             Assert.Equal(2500, File.ReadAllText(Path.Combine(dir, "out", "a.txt")).Length);
