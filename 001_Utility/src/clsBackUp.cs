@@ -114,18 +114,19 @@ namespace Utility
                     // other folders under DescPath are left in place. They are moved aside first and
                     // removed only once the extraction succeeded, else they are put back.
                     List<string> oldDirs = new List<string>();
-                    foreach (DirectoryInfo directory in descDirectory.GetDirectories())
-                    {
-                        if (directory.Name.ToLower().Equals("data") || directory.Name.ToLower().Equals("cases"))
-                        {
-                            oldDirs.Add(directory.FullName);
-                            directory.MoveTo(directory.FullName + ".old");
-                        }
-                    }
-
                     flag = false;
                     try
                     {
+                        foreach (DirectoryInfo directory in descDirectory.GetDirectories())
+                        {
+                            if (directory.Name.ToLower().Equals("data") || directory.Name.ToLower().Equals("cases"))
+                            {
+                                string oldDir = directory.FullName;
+                                directory.MoveTo(oldDir + ".old");
+                                oldDirs.Add(oldDir);
+                            }
+                        }
+
                         flag = zip.UnZip(SourcPath, DescPath);
                     }
                     finally
