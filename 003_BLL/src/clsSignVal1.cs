@@ -227,9 +227,6 @@ namespace BLL
                 // returned below.
                 result += "验证签名失败！" + ex.Message;
             }
-            finally
-            {
-            }
             // Checks returning text go first in result; accumulated totalMeg messages follow after
             // a new line.
             if (totalMeg != "")
@@ -334,9 +331,9 @@ namespace BLL
 				 * 增加复审和无效请求书的注册代码校验
 				 * 复审和无效请求书的请求人和一般的组织机构注册表不一致。
 				 */
-                if (Bgdm == "100901" || Bgdm == "101001")
+                if (Bgdm == Global.BGDM100901 || Bgdm == Global.BGDM101001)
                 {
-                    if (Bgdm == "100901")//复审请求书中的注册代码在“复审请求人/申请人/第一申请人/用户代码”节点
+                    if (Bgdm == Global.BGDM100901)//复审请求书中的注册代码在“复审请求人/申请人/第一申请人/用户代码”节点
                     {
                         tempNode = xdXml.SelectSingleNode(Name + "/复审请求人/申请人/第一申请人/用户代码");
                         if (tempNode == null)
@@ -347,7 +344,7 @@ namespace BLL
                         }
                         CodeZhengshu = tempNode.InnerText;
                     }
-                    if (Bgdm == "101001")//无效请求书中的注册代码在“无效宣告请求人/申请人/用户代码”节点
+                    if (Bgdm == Global.BGDM101001)//无效请求书中的注册代码在“无效宣告请求人/申请人/用户代码”节点
                     {
                         tempNode = xdXml.SelectSingleNode(Name + "/无效宣告请求人/申请人/用户代码");
                         if (tempNode == null)
@@ -373,7 +370,7 @@ namespace BLL
 				 * 修改注册代码校验方式
 				 * 增加各种请求书类型的识别。
 				 */
-                if (Bgdm == "110101" || Bgdm == "120101" || Bgdm == "130101")
+                if (Bgdm == Global.BGDM110101 || Bgdm == Global.BGDM120101 || Bgdm == Global.BGDM130101)
                 {
                     Daibiao = xdXml.SelectSingleNode(Name + "/代表人");
                     if (Daibiao != null)
@@ -381,7 +378,7 @@ namespace BLL
                 }
 
                 // National-phase declarations keep it one level deeper under 特别声明为代表人.
-                if (Bgdm == "150101" || Bgdm == "150102")
+                if (Bgdm == Global.BGDM150101 || Bgdm == Global.BGDM150102)
                 {
                     Daibiao = xdXml.SelectSingleNode(Name + "/代表人/特别声明为代表人");
                     if (Daibiao != null)
@@ -494,10 +491,10 @@ namespace BLL
             XmlDocument xdXml = new XmlDocument();
             xdXml.XmlResolver = null;
             ArrayList arrPath = new ArrayList();
-            bool flag1 = true;
+            bool allNumbersFilled = true;
             sqwjListAll = sqwj.GetSQFileList(ajBH);
             string filePath = "";
-            bool tempflag = false;//如果没有填写任何附图 说明书文件，那肯定没有文字申请号存在此文件中
+            bool hasNumberNode = false;//如果没有填写任何附图 说明书文件，那肯定没有文字申请号存在此文件中
             foreach (ShenQingWJ sqwjLast in sqwjListAll)
             {
                 // Paths ending in PDF or TXT, or whose XML copy does not exist, are skipped and
@@ -519,17 +516,17 @@ namespace BLL
                 XmlNode xmlsq = xdXml.SelectSingleNode("//专利号 | //申请号 | //申请号或专利号");
                 if (xmlsq != null)
                 {
-                    tempflag = true;//查找到有此节点
+                    hasNumberNode = true;//查找到有此节点
                     if (!(xmlsq.InnerText == ""))
                     {
                         arrPath.Add(xmlsq.InnerText);
                     }
                     else
-                        flag1 = false;
+                        allNumbersFilled = false;
                 }
             }
             // Only empty numbers were found, so nothing can be compared.
-            if (arrPath.Count == 0 && (!flag1))
+            if (arrPath.Count == 0 && (!allNumbersFilled))
             {
                 return "案卷" + name + "-----文件的申请号为空，请更正后再签名发送";
             }
@@ -546,7 +543,7 @@ namespace BLL
                     }
                 }
                 // No scanned file had any application-number node at all.
-                if (!tempflag)
+                if (!hasNumberNode)
                 {
                     return "案卷" + name + "-----必须包括带申请号的文件，请更正后再签名发送";
                 }
@@ -708,7 +705,7 @@ namespace BLL
         /// <param name="curSQLF"></param>
         /// <param name="path"></param>
         /// <returns></returns>
-        private string checkCertName(Guid ajBH, string name, string Path1, string bgdm, string listPath, string curCertName)
+        private string checkCertName(Guid ajBH, string name, string dataPath, string bgdm, string listPath, string curCertName)
         {
             string result = "";
 
@@ -723,7 +720,7 @@ namespace BLL
                 {
                     // The XML copy of each case file is checked; PDF, TXT and missing copies are
                     // skipped.
-                    Path = Path1 + sqwjLast.CUNCHULJ.Replace("doc", "xml").Replace("DOC", "xml");
+                    Path = dataPath + sqwjLast.CUNCHULJ.Replace("doc", "xml").Replace("DOC", "xml");
                     result = Path;
                     if (Path.Substring(Path.Length - 3, 3).ToUpper() == "PDF" ||
                         Path.Substring(Path.Length - 3, 3).ToUpper() == "TXT" || !File.Exists(Path))
@@ -829,7 +826,7 @@ namespace BLL
                 xmlQqs.XmlResolver = null;
                 // Re-examination and invalidation forms carry no file list, so they skip the count
                 // checks.
-                if (BiaogeDM != "100901" && BiaogeDM != "101001")
+                if (BiaogeDM != Global.BGDM100901 && BiaogeDM != Global.BGDM101001)
                 {
                     xmlQqs.Load(PathQqs);
                     XmlDocument xdListXml = new XmlDocument();
@@ -1010,9 +1007,6 @@ namespace BLL
                 // result.
                 return ex.Message;
             }
-            finally
-            {
-            }
         }
 
         /// <summary>
@@ -1110,7 +1104,7 @@ namespace BLL
             XmlNodeList objXml = xmlList.GetElementsByTagName("BIAOGEDM");
             int n = 0;
 
-            if (BiaogeDM == "150102")//进入国家阶段申请(实用新型)
+            if (BiaogeDM == Global.BGDM150102)//进入国家阶段申请(实用新型)
             {
                 xnGJGBYY = xmlQqs.SelectSingleNode(SQLX(BiaogeDM) + "/国际公布语言");
                 // When the international publication language is not "CN", the package must hold
@@ -1119,7 +1113,7 @@ namespace BLL
                 {
                     for (int j = 0; j < objXml.Count; j++)
                     {
-                        XmlNode nd = (XmlNode)objXml[j];
+                        XmlNode nd = objXml[j];
                         // A substring test, so each of the three codes counts once per occurrence;
                         // n must equal exactly 3, so a repeated code also fails.
                         if ("150102 100001 100002".IndexOf(nd.InnerText) >= 0)//文件中存在请求书、权利要求书或说明书的表格代码
@@ -1134,14 +1128,14 @@ namespace BLL
                     }
                 }
             }
-            else if (BiaogeDM == "150101")//进入国家阶段申请(发明)
+            else if (BiaogeDM == Global.BGDM150101)//进入国家阶段申请(发明)
             {
                 xnGJGBYY = xmlQqs.SelectSingleNode(SQLX(BiaogeDM) + "/国际公布语言");
                 if (xnGJGBYY == null || xnGJGBYY.InnerText != "CN")
                 {
                     for (int j = 0; j < objXml.Count; j++)
                     {
-                        XmlNode nd = (XmlNode)objXml[j];
+                        XmlNode nd = objXml[j];
                         if ("150101 100001 100002".IndexOf(nd.InnerText) >= 0)//文件中存在请求书、权利要求书或说明书的表格代码
                         {
                             n++;
@@ -1244,9 +1238,6 @@ namespace BLL
             if (xnDB != null && xnDB.InnerText != "" && Convert.ToInt32(xnDB.InnerText) > total + 1)
             {
                 return "案卷" + curSQLF.AJ.ANJUANMC + "-----署名代表人大于申请人个数，请更正后再签名发送";
-            }
-            else
-            {
             }
             return "";
         }
@@ -1571,7 +1562,7 @@ namespace BLL
             xdoc.Load(path + "\\list.xml");
 
             XmlNodeList xnDirToKeep = xdoc.SelectNodes("data-bus/WENJIANBYSXX/BAONEIWJXX/XIANGDUILJ");
-            string temp1 = "";
+            string keptFolders = "";
             // More listed entries than actual folders is treated as a mismatch before any file is
             // checked.
             if (xnDirToKeep.Count > Directory.GetDirectories(path).Length) return "error";
@@ -1583,14 +1574,14 @@ namespace BLL
                     // path, which must be at least 6 long.
                     return temp.InnerText.Substring(0, 6);
                 }
-                temp1 = temp.InnerText.Substring(0, 6) + "," + temp1;
+                keptFolders = temp.InnerText.Substring(0, 6) + "," + keptFolders;
             }
 
             // Any folder whose last 6 characters do not occur in the kept prefixes is deleted with
             // all its contents.
             foreach (string item in Directory.GetDirectories(path))
             {
-                if (temp1.IndexOf(item.Substring(item.Length - 6)) < 0)
+                if (keptFolders.IndexOf(item.Substring(item.Length - 6)) < 0)
                     Directory.Delete(item, true);
 
             }
@@ -1671,9 +1662,9 @@ namespace BLL
             XmlDocument xdXml0 = new XmlDocument();
             xdXml0.XmlResolver = null;
             xdXml0.Load(Listpath + "\\list.xml");
-            XmlNode xnNmae = xdXml0.SelectSingleNode("data-bus/QINGQIUXX/FAMINGMC");
+            XmlNode xnName = xdXml0.SelectSingleNode("data-bus/QINGQIUXX/FAMINGMC");
             // list.xml must contain FAMINGMC, or this throws before the try block.
-            string name = xnNmae.InnerText.Trim();
+            string name = xnName.InnerText.Trim();
             string FamingMC = "";
             XmlNode xnSQMC3 = null;
             DAL.IShenQingWJ dalSQWJ = new DAL.IShenQingWJ();
@@ -1780,16 +1771,16 @@ namespace BLL
                 XmlDocument xdXml = new XmlDocument();
                 xdXml.XmlResolver = null;
                 xdXml.Load(Path + path);
-                string tem = xdXml.SelectSingleNode(name + "/国际公布号").InnerText;
+                string gbh = xdXml.SelectSingleNode(name + "/国际公布号").InnerText;
                 // Accepts "WO", then a 2- or 4-digit year, a slash and 5 or 6 digits; for example
                 // "WO2010/112025" matches and "WO2010112025" does not.
                 string RegStr = @"^(WO)(\d{2}|\d{4})[/]\d{5,6}$";
                 // An empty publication number is allowed and counts as valid.
-                if (tem == "")
+                if (gbh == "")
                 {
                     return true;
                 }
-                return Regex.IsMatch(tem, RegStr);
+                return Regex.IsMatch(gbh, RegStr);
                 //国际公布号：代表国际公布的文件编号
                 //WO2010/112025号
                 //其中WO表示世界知识产权组织，2010表示公布的年份，079666表示文件的编号。
