@@ -112,8 +112,8 @@ namespace BLL.Models
         /// </summary>
         public int UpdateTongZhiShuDaoChuZT(string daochuZT, string tzsbh)
         {
-            ITongZhiShu tk1Obj = new ITongZhiShu();
-            return tk1Obj.UpdateTongZhiShuDaoChuZT(daochuZT, tzsbh);
+            ITongZhiShu tzssObj = new ITongZhiShu();
+            return tzssObj.UpdateTongZhiShuDaoChuZT(daochuZT, tzsbh);
         }
         /// <summary>
         /// 删除TongZhiShu数据记录
