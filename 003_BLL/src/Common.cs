@@ -70,7 +70,7 @@ namespace BLL
         /// <summary>
         /// Expects a compact yyyyMMdd string, e.g. "20240315" becomes "2024-03-15"; surrounding blanks
         /// are trimmed first. Any other length yields
-        /// "1970-01-01", the same value as ConstClass.NO_LIMIT_DATE. A null argument throws.
+        /// ConstClass.NO_LIMIT_DATE ("1970-01-01"). A null argument throws.
         /// </summary>
         public static string FormatDate(string strOldDate)
         {
@@ -82,7 +82,7 @@ namespace BLL
             }
             else
             {
-                strResult = "1970-01-01";
+                strResult = ConstClass.NO_LIMIT_DATE;
             }
             return strResult;
         }

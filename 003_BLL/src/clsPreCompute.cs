@@ -104,7 +104,7 @@ namespace BLL
                 // Extra-page fee: only the count above the Conditions threshold is charged.
                 // Example: threshold 30, count 35, rate 50 gives 5 × 50 = 250. A count at or below
                 // the threshold charges nothing.
-                ShenQingWJ shenqingwj = (new ShenQingWJS()).GetShenQingWJ(sqlf.AJ.ANJUANBH, "100001");
+                ShenQingWJ shenqingwj = (new ShenQingWJS()).GetShenQingWJ(sqlf.AJ.ANJUANBH, ConstClass.BIANMA_QLYQS);
                 if (shenqingwj == null) return 0;
                 // A document that has not been submitted yet is never charged.
                 if (shenqingwj.WENJIANZT == EmWJZT.WeiTiJiao) return 0;
@@ -188,15 +188,15 @@ namespace BLL
             switch (sqlx)
             {
                 case EmSQLX.InvPatent:
-                    return "110101";
+                    return Global.BGDM110101;
                 case EmSQLX.NewModelPatent:
-                    return "120101";
+                    return Global.BGDM120101;
                 case EmSQLX.AppearDesignPatent:
-                    return "130101";
+                    return Global.BGDM130101;
                 case EmSQLX.ZhihuishqJinru:
-                    return "150101";
+                    return Global.BGDM150101;
                 case EmSQLX.ZhihuishqChujing:
-                    return "150102";
+                    return Global.BGDM150102;
             }
             return "";
         }
