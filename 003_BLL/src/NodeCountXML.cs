@@ -68,9 +68,8 @@ namespace BLL
             }
             else
             {
-                int a = 0;
-                CreateNewNode(node_name, a);
-                return a;
+                CreateNewNode(node_name, 0);
+                return 0;
             }
         }
 

@@ -67,11 +67,11 @@ namespace BLL
             {
                 // All five attributes must be present and parseable, or the exception reaches the
                 // caller.
-                frm.Left = Convert.ToInt32(node.Attributes["left"].Value);
-                frm.Top = Convert.ToInt32(node.Attributes["top"].Value);
-                frm.Width = Convert.ToInt32(node.Attributes["width"].Value);
-                frm.Height = Convert.ToInt32(node.Attributes["height"].Value);
-                bool isMaximize = bool.Parse(node.Attributes["isMaximize"].Value);
+                frm.Left = Convert.ToInt32(node.Attributes[strATTLeft].Value);
+                frm.Top = Convert.ToInt32(node.Attributes[strATTTop].Value);
+                frm.Width = Convert.ToInt32(node.Attributes[strATTWidth].Value);
+                frm.Height = Convert.ToInt32(node.Attributes[strATTHeight].Value);
+                bool isMaximize = bool.Parse(node.Attributes[strATTIsMaximize].Value);
                 // Maximized state is applied after the bounds, so the stored normal bounds stay
                 // the restore size.
                 if (isMaximize)

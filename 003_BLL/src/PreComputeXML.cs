@@ -23,14 +23,14 @@ namespace BLL
             try
             {
                 this.fullpath = fullpath;
-                bool newly = true;
+                bool exists = true;
                 if (!File.Exists(fullpath))
                 {
                     Common.CreateXML(fullpath, root);
-                    newly = false;
+                    exists = false;
                 }
                 xmlDoc.Load(fullpath);
-                if (!newly)
+                if (!exists)
                 {
                     XmlNode nodeattr = xmlDoc.SelectSingleNode(root);
                     XmlElement xmlelement = xmlDoc.CreateElement(element);
