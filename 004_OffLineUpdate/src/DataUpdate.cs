@@ -71,10 +71,10 @@ namespace OffLineUpdate
 			// Versioned statements use the connection string that carries a database password. The
 			// template copy in updateDataBase uses the other string.
 			cn.ConnectionString = this.GetConnectionStringOld(cpcDatapath);
-			// flag is reset for each statement. It becomes true for any error except one whose
+			// executeFailed is reset for each statement. It becomes true for any error except one whose
 			// message contains 已经存在 after its first character. Such errors are ignored, so
 			// statements for objects that already exist can be rerun.
-			this.flag=false;
+			this.executeFailed=false;
 			try
 			{
 				cn.Open();  
@@ -87,12 +87,12 @@ namespace OffLineUpdate
 			{ 
 				if(ex.Message.IndexOf("已经存在")>0 )
 				{
-					this.flag=false;
+					this.executeFailed=false;
 					//无须处理
 				}
 				else
 				{
-					this.flag=true;
+					this.executeFailed=true;
 				}
 			
 			}
@@ -106,7 +106,7 @@ namespace OffLineUpdate
 		}
 
 		#endregion
-		private bool flag=false;
+		private bool executeFailed=false;
 		#region 解析xml字符串
 		public bool Execute(string sourcePath,string cpcDatapath,string updateConfig)
 		{
@@ -122,8 +122,8 @@ namespace OffLineUpdate
 				// Setting XmlResolver to null stops Load from fetching external DTDs or entities.
 				xmldoc.XmlResolver = null;
 				xmldoc.Load(sourcePath);
-				XmlNodeList nodeListt=xmldoc.SelectNodes("UpdateSql/others/SqlData");
-				foreach(XmlNode nodeItem in nodeListt)
+				XmlNodeList sqlDataList=xmldoc.SelectNodes("UpdateSql/others/SqlData");
+				foreach(XmlNode nodeItem in sqlDataList)
 				{
 					// Only SqlData blocks that CompareVersion accepts against the local version
 					// are run. A block without a version attribute throws NullReferenceException,
@@ -138,7 +138,7 @@ namespace OffLineUpdate
 							{
 							
 								this.ExecuteSql(node.InnerText,cpcDatapath);
-								if(flag)
+								if(executeFailed)
 								{
 									// The first failing statement stops the whole run. Statements
 									// already executed are not undone, because each one commits on
