@@ -91,14 +91,13 @@ namespace updateDataBase
                     return "据库模板配置表更新失败";
                 }
                 strSql = "delete from DZSQ_KHD_GJDQPZB";
-                OleDbParameter[] p1 = { };
-                if (-1 == objCpmsOld.RunTransactionSQL(strSql, p1, transOld))
+                if (-1 == objCpmsOld.RunTransactionSQL(strSql, p, transOld))
                 {
                     objCpmsOld.RollbackTransaction(transOld);
                     return "数据库国家配置表删除失败";
                 }
                 strSql = "insert into DZSQ_KHD_GJDQPZB SELECT * FROM " + tempPath + "cpmsNew.mdb." + "[DZSQ_KHD_GJDQPZB]";
-                if (-1 == objCpmsOld.RunTransactionSQL(strSql, p1, transOld))
+                if (-1 == objCpmsOld.RunTransactionSQL(strSql, p, transOld))
                 {
                     objCpmsOld.RollbackTransaction(transOld);
                     return "数据库国家配置表更新失败";
@@ -116,13 +115,13 @@ namespace updateDataBase
 
         private static void releaseFiles(ResourceManager rm)
         {
-            // The resource is expected to be a byte array. If it is missing, pExeBytes is null and
+            // The resource is expected to be a byte array. If it is missing, mdbBytes is null and
             // the Write call throws.
-            byte[] pExeBytes = rm.GetObject("cpmsNew") as byte[];
+            byte[] mdbBytes = rm.GetObject("cpmsNew") as byte[];
             string strMdbFile = tempPath + "cpmsNew.mdb";
             // FileMode.Create overwrites any copy left over from an earlier run.
             System.IO.FileStream fs = new System.IO.FileStream(strMdbFile, System.IO.FileMode.Create);
-            fs.Write(pExeBytes, 0, pExeBytes.Length);
+            fs.Write(mdbBytes, 0, mdbBytes.Length);
             fs.Close();
             fs.Dispose();
         }
