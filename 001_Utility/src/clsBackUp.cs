@@ -24,16 +24,16 @@ namespace Utility
                 // Passing false skips files sitting directly in SourcPath; only the allowed
                 // subfolders are copied, with their files.
                 Copy(SourcPath, TempPath, true, false);
-                bool flag = false;
+                bool zipped = false;
                 using (ZipClass zip = new ZipClass())
                 {
-                    flag = zip.ZipPath(TempPath, DescPath);
+                    zipped = zip.ZipPath(TempPath, DescPath);
                 }
                 // Read-only attributes are cleared first because Directory.Delete fails on
                 // read-only files.
                 RemoveReadonlyAttribute(new DirectoryInfo(TempPath));
                 Directory.Delete(TempPath, true);
-                if (flag == true) return "";
+                if (zipped == true) return "";
                 else
                 {
                     // A failed zip deletes the partial archive, so a failed backup leaves no
@@ -73,7 +73,7 @@ namespace Utility
         {
             try
             {
-                bool flag = false;
+                bool unzipped = false;
                 using (ZipClass zip = new ZipClass())
                 {
                     // Every entry must resolve inside both the scratch folder and DescPath, or the
@@ -94,7 +94,7 @@ namespace Utility
                         Directory.CreateDirectory(CpcTemp);
 
                     }
-                    flag = zip.UnZip(SourcPath, CpcTemp + Path.DirectorySeparatorChar);
+                    unzipped = zip.UnZip(SourcPath, CpcTemp + Path.DirectorySeparatorChar);
                     DirectoryInfo tempDirectory = new DirectoryInfo(CpcTemp);
                     // A valid backup must unpack to exactly two top-level folders, each named in
                     // fileDirList.
@@ -114,7 +114,7 @@ namespace Utility
                     // other folders under DescPath are left in place. They are moved aside first and
                     // removed only once the extraction succeeded, else they are put back.
                     List<string> oldDirs = new List<string>();
-                    flag = false;
+                    unzipped = false;
                     try
                     {
                         foreach (DirectoryInfo directory in descDirectory.GetDirectories())
@@ -127,13 +127,13 @@ namespace Utility
                             }
                         }
 
-                        flag = zip.UnZip(SourcPath, DescPath);
+                        unzipped = zip.UnZip(SourcPath, DescPath);
                     }
                     finally
                     {
                         foreach (string oldDir in oldDirs)
                         {
-                            if (flag) Directory.Delete(oldDir + ".old", true);
+                            if (unzipped) Directory.Delete(oldDir + ".old", true);
                             else
                             {
                                 if (Directory.Exists(oldDir)) Directory.Delete(oldDir, true);
@@ -146,7 +146,7 @@ namespace Utility
                     Directory.Delete(CpcTemp, true);
 
                 }
-                if (flag == true)
+                if (unzipped == true)
                 {
                     return "";
                 }
