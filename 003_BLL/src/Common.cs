@@ -76,7 +76,7 @@ namespace BLL
         {
             string strResult = "";
             strOldDate = strOldDate.Trim();
-            if (strOldDate.Trim().Length == 8)
+            if (strOldDate.Length == 8)
             {
                 strResult = strOldDate.Substring(0, 4) + "-" + strOldDate.Substring(4, 2) + "-" + strOldDate.Substring(6, 2);
             }
